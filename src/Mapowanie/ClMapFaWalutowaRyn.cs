@@ -3,7 +3,6 @@ using System.ComponentModel;
 using SelroTro.ClSwDb.Mapowanie.ObiektyDB;
 using SelroTro.ClSwDb.SvDb;
 using SelroTro.ClSwDb.SvDb.Naglowek;
-using SelroTro.ClSwDb.SvDb.PozycjaDokumentu;
 using SelroTro.ClObliczenia;
 
 namespace SelroTro.ClSwDb.Mapowanie

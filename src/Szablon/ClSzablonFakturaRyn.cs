@@ -87,7 +87,7 @@ namespace SelroTro.ClSwDb.Szablon
             var daneDoAdnotacje = new ClMapAdnotacje(ogolne, Ustawienia.DokId, false, daneDoSpNaglowek.SymbolWaluta, Ustawienia.CzyRynkowa, "", false);
             daneNaglowekFa.AddRange(ClOgolneDb.ToDaneNaglowek(daneDoAdnotacje));
 
-            var faPozycje = daneDoFaSpPoz.GetInvoiceRows(podsumowanie, Ustawienia, pobListow);
+            var faPozycje = ClPozycjaDokumentSp.GetInvoiceRows(daneDoFaSpPoz, podsumowanie, Ustawienia, pobListow);
 
             var daneNaglFa = daneNaglowekFa.ToArray();
 

@@ -71,7 +71,7 @@ namespace SelroTro.ClSwDb.Szablon
                     new ClDaneTabela
                     {
                         NazwaTabeli = "Tablica",
-                        DaneUstawienia = daneDoFaSpPoz.DajPozycjeFaWalutowa(podsumowanie, Ustawienia)
+                        DaneUstawienia = ClPozycjaDokumentSp.DajPozycjeFaWalutowa(daneDoFaSpPoz, podsumowanie, Ustawienia)
                     }
                 }
             };

@@ -7,7 +7,6 @@ namespace SelroTro.ClSwDb.Szablon
     using SelroTro.ClSwDb.Mapowanie.ObiektyDB;
     using SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB;
     using SelroTro.ClSwDb.SvDb;
-    using SelroTro.ClObliczenia.Wartosc;
     using SelroTro.ClObliczenia.Podsumowanie;
 
 

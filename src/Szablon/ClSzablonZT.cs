@@ -2,7 +2,6 @@ using System.Linq;
 using SelroTro.ClDataContract;
 using SelroTro.ClSwDb.Mapowanie;
 using SelroTro.ClSwDb.Mapowanie.ObiektyDB;
-using SelroTro.ClSwDb.Mapowanie.ObiektyPozycja;
 using SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB;
 using SelroTro.ClSwDb.SvDb;
 

@@ -1,5 +1,4 @@
 using SelroTro.ClSwDb.Mapowanie.ObiektyDB;
-using Devart.Data;
 namespace SelroTro.ClSwDb.SvDb.Naglowek
 {
 	public abstract class SvDokumentMagBase

@@ -1,6 +1,5 @@
 using System;
 using SelroTro.ClSwDb.Mapowanie;
-using Devart.Data;
 namespace SelroTro.ClSwDb.SvDb.Naglowek
 {
 	public class SvProtokolZwrotuPg : SvProtokolZwrotuBase

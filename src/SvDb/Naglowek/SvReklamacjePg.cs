@@ -1,5 +1,4 @@
 using System;
-using Devart.Data;
 using SelroTro.ClSwDb.Mapowanie;
 using SelroTro.ClSwDb.Mapowanie.ObiektyDB;
 namespace SelroTro.ClSwDb.SvDb.Naglowek

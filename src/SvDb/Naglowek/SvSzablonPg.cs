@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Devart.Data;
 using SelroTro.ClDataContract;
 using SelroTro.ClSwDb.Mapowanie.ObiektyDB;
 namespace SelroTro.ClSwDb.SvDb.Naglowek

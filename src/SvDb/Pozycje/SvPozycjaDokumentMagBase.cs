@@ -1,4 +1,3 @@
-using System.Data.SqlClient;
 using System.Collections.Generic;
 using SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB;
 

@@ -5,7 +5,6 @@ using SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB;
 using System.Data.Common;
 using SelroTro.ClObliczenia.WartoscPozycja;
 using SelroTro.ClSwDb.SvDb.Naglowek;
-using SelroTro.ClSwDb.Mapowanie.ObiektyDaneDB;
 
 namespace SelroTro.ClSwDb.SvDb.Pozycje
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB;
 using SelroTro.ClSwDb.SvDb.Naglowek;
-using SelroTro.ClSwDb.SvDb.PomocDb;
 using Devart.Data.PostgreSql;
 
 #nullable disable

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB;
 using SelroTro.ClSwDb.SvDb.Naglowek;
-using SelroTro.ClSwDb.SvDb.PomocDb;
 using Devart.Data.PostgreSql;
 
 #nullable disable

@@ -1,6 +1,5 @@
 using SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB;
 using SelroTro.ClSwDb.SvDb.Naglowek;
-using SelroTro.ClSwDb.SvDb.PomocDb;
 using Devart.Data.PostgreSql;
 
 #nullable disable

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB;
 using SelroTro.ClSwDb.SvDb.Naglowek;
-using SelroTro.ClSwDb.SvDb.PomocDb;
 using Devart.Data.PostgreSql;
 
 #nullable disable
