@@ -208,8 +208,7 @@ namespace SelroTro.ClSwDb.Mapowanie
                 }
             }
 
-            // Rate, table and home-currency amounts are filled only for these types; VatPln is
-            // never set here, so it stays null.
+            // Rate, table and home-currency amounts are filled only for these types.
             if (typDokumentu == "FW" || typDokumentu == "FF" || typDokumentu == "FS" || typDokumentu == "FD")
             {
                 TabelaNbp = "Tabela: " + dok.NumerTabeli;
@@ -219,6 +218,7 @@ namespace SelroTro.ClSwDb.Mapowanie
                 
                 ClObliczeniaKurs kurs = new ClObliczeniaKurs(dok.Kurs, dok.Netto, dok.Vat);
                 NettoPln = kurs.Netto.ToString("### ### ##0.00");
+                VatPln = kurs.Vat.ToString("### ### ##0.00");
                 BruttoPln = kurs.Brutto.ToString("### ### ##0.00");
             }
 

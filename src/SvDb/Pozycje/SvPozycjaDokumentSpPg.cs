@@ -95,14 +95,17 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
                     int symbolIndex = dr.GetOrdinal("skrot");
                     int lokalizacjaIndex = dr.GetOrdinal("lokalizacja");
 
-                    // kod_kraj and strefa are looked up only when czyRynkowa is false, because
-                    // only then are the matching query fragments added; asking for them otherwise
-                    // would fail because the columns are absent.
-                    int kodKrajuIndex = 0, strefaIndex = 0;
-                    if (!czyRynkowa)
+                    // kod_kraj, strefa and the German name and unit are looked up only when the
+                    // Query1A fragment was added (not for the market and not for MM); asking for
+                    // them otherwise would fail because the columns are absent.
+                    bool czyQuery1A = !czyRynkowa && !czyDokumentMm;
+                    int kodKrajuIndex = 0, strefaIndex = 0, nazwaDeIndex = 0, jmDeIndex = 0;
+                    if (czyQuery1A)
                     {
                         kodKrajuIndex = dr.GetOrdinal("kod_kraj");
                         strefaIndex = dr.GetOrdinal("strefa");
+                        nazwaDeIndex = dr.GetOrdinal("nazwaNiemiecka");
+                        jmDeIndex = dr.GetOrdinal("oznaczenie_de");
                     }
                     // numer_lok_org is read only for MM documents, where QueryMM is expected to
                     // return it.
@@ -139,6 +142,8 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
                     ClWartoscPozycja wart = null;
                     string kodKraju = string.Empty;
                     string strefa = string.Empty;
+                    string nazwaDe = string.Empty;
+                    string jmDe = string.Empty;
                     string numerKartonu = string.Empty;
 
                     while (dr.Read())
@@ -169,10 +174,12 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
                         symbol = dr.GetValue(symbolIndex).ToString();
                         lokalizacja = dr.GetValue(lokalizacjaIndex).ToString();
 
-                        if (!czyRynkowa)
+                        if (czyQuery1A)
                         {
                             kodKraju = dr.GetValue(kodKrajuIndex).ToString().ToString();
                             strefa = dr.GetValue(strefaIndex).ToString().ToString();
+                            nazwaDe = dr.GetValue(nazwaDeIndex).ToString();
+                            jmDe = dr.GetValue(jmDeIndex).ToString();
                         }
                         // The warehouse date is cut to the first of its month, e.g. 2023-05-17
                         // becomes 2023-05-01.
@@ -196,7 +203,7 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
 
                         // The item carries the delivery quantity, while the valuation object above
                         // was built from ILOSC.
-                        pozycje.Add(new ClPozycjaDokumentSp(wart, id, pref, sx, nazwa, znazwa, ilosc_w_dostawie, cena, kontr_id, pkwiu, jm, niezwracalny, rabat, cloProd, dodAn, symbol, strefa, lokalizacja, kodKraju, string.Empty, string.Empty, numerKartonu));
+                        pozycje.Add(new ClPozycjaDokumentSp(wart, id, pref, sx, nazwa, znazwa, ilosc_w_dostawie, cena, kontr_id, pkwiu, jm, niezwracalny, rabat, cloProd, dodAn, symbol, strefa, lokalizacja, kodKraju, nazwaDe, jmDe, numerKartonu));
                     }
                 }
             }

@@ -87,6 +87,9 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
                         // A null percentage discount is treated as 0. The other numeric columns
                         // are read with GetDecimal and have no null guard.
                         decimal rabatProcent = reader.IsDBNull(rabatProcentOrdinal) ? 0 : reader.GetDecimal(rabatProcentOrdinal);
+                        // The German name and unit come only with the Query1A fragment.
+                        string nazwaDe = czyRynek ? string.Empty : reader["nazwaNiemiecka"].ToString();
+                        string jmDe = czyRynek ? string.Empty : reader["oznaczenie_de"].ToString();
 
                         ClWartoscPozycja wp = null;
                         ClWartoscPozycja wPrzed = null;
@@ -115,7 +118,7 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
                         // The line gets wp as its value and CENA as its price. The fields not held
                         // by a correction line are filled with 0, empty strings and null.
                         ClPozycjaDokumentSp pozDok = new ClPozycjaDokumentSp(wp, posId, prefiks, idneks, nazwa, nazwaZmiana, 0, cena, 0, PKWiu, jm, string.Empty, rabatProcent,
-                            string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,null);
+                            string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, nazwaDe, jmDe,null);
                         ClPozycjaFk pozFk = new ClPozycjaFk(pozDok, wPrzed, wKor);
                         pozList.Add(pozFk);
                     }
