@@ -1,0 +1,38 @@
+-- Seed data of the print-data tests: a branch and head office, a buyer, two articles at two VAT
+-- rates, and one document of each kind that the tests print.
+insert into mbiz.s_filia (filia_id, nazwa, skrot, ulica, kod, miasto, nip, nr_telefonu, bank, rachunek, centrala) values
+  (1, 'SelroTro Oddział Chorzów', 'CHO', 'ul. Główna 1', '41-500', 'Chorzów', '6340001122', '32 111 22 33', 'Bank Śląski', '11 2222 3333', 'N'),
+  (2, 'SelroTro Centrala', 'CEN', 'ul. Długa 9', '40-001', 'Katowice', '6340009999', '32 999 00 00', 'Bank Śląski', '11 2222 0000', 'T');
+insert into mbiz.s_waluta values (1, 'PLN'), (2, 'EUR');
+insert into mbiz.uzytkownik values (1, 'Kowalski Jan');
+insert into mbiz.s_sposob_platnosci (nr_sposobu_platnosci, nazwa) values (1, 'przelew 14 dni');
+insert into mbiz.kontrahent (kontr_id, nazwa, skrot, nip, nipx, f_nazwa, f_kod, f_miejscowosc, f_ulica_nr, rodzaj_kraj, nr_sposobu_platnosci) values
+  (10, 'Auto Serwis', 'AUTOS', '9540001122', 'PL9540001122', 'Auto Serwis sp. z o.o.', '40-100', 'Katowice', 'ul. Mariacka 5', 'K', 1);
+insert into mbiz.s_stawka_vat values (1, 23, 'A', 'A', 1), (2, 8, 'B', 'B', 2);
+insert into mbiz.s_jednostka_miary values (1, 'szt', 'Stk');
+insert into mbiz.artykul (art_id, prefiks, indeks, nazwa, rodzaj, nr_jednostki_miary, nr_stawki_vat, podstawowa_cena_zbytu, pkwiu, niezwracalny, genid) values
+  (100, 'BOS', 'F001', 'Filtr oleju', 'T', 1, 1, 12.00, '28.29', 'N', 7),
+  (101, 'VAL', 'K200', 'Klocki hamulcowe', 'T', 1, 2, 110.00, '29.32', 'N', null);
+insert into mbiz.s_tdgeneric values (7, 'DE', 'Ölfilter');
+insert into mbiz.magazyn values (100, 1, 'A-01', 'S1'), (101, 1, 'A-02', 'S1');
+
+insert into mbiz.tabela_kursow values (1, '215/A/NBP/2026', '2026-11-05', '2026-11-06');
+
+-- Receipt G 1, invoice F 2 (its WZ 1), FP 3 (its positions are those of 2) and EUR invoice 4:
+-- each 2 x 10.00 at 23 % and 1 x 100.00 at 8 %.
+insert into mbiz.dokument_mag (dokmag_id, rodzaj, numer, data_wystawienia, data_wprowadzenia, nr_magazynu, kontr_id, uzyt_id, nr_waluty) values
+  (1, 'W', 'WZ 1/11/2026', '2026-11-04', '2026-11-04', 1, 10, 1, 1);
+insert into mbiz.dokument_sp (doksp_id, rodzaj, numer, data_wystawienia, data_wprowadzenia, data_transakcji, termin_platnosci, kurs, skonto, netto, vat,
+    filia_id, sposob_przelicz, nr_waluty, kontr_id, uzyt_id, nr_sposobu_platnosci) values
+  (1, 'G', 'PA 1/11/2026', '2026-11-05 10:00', '2026-11-05 10:00', '2026-11-05', null, 1, 0, 120.00, 12.60, 1, 'G', 1, null, 1, null),
+  (2, 'F', 'FV 2/11/2026', '2026-11-06 10:00', '2026-11-06 10:00', '2026-11-06', '2026-11-20', 1, 0, 120.00, 12.60, 1, 'N', 1, 10, 1, 1),
+  (3, 'F', 'FV 3/11/2026', '2026-11-07 10:00', '2026-11-07 10:00', '2026-11-07', '2026-11-21', 1, 0, 120.00, 12.60, 1, 'N', 1, 10, 1, 1),
+  (4, 'F', 'FV 4/11/2026', '2026-11-06 10:00', '2026-11-06 10:00', '2026-11-06', '2026-11-20', 4.30, 0, 120.00, 12.60, 1, 'N', 2, 10, 1, 1);
+update mbiz.dokument_sp set id_powiazanego = 2 where doksp_id = 3;
+update mbiz.dokument_sp set id_tabeli_kursu = 1 where doksp_id = 4;
+insert into mbiz.dokument_tabela_vat values (4, 4.30, 20.00, 4.60, 24.60, 86.00, 19.78, 105.78), (4, 4.30, 100.00, 8.00, 108.00, 430.00, 34.40, 464.40);
+insert into mbiz.pozycja (poz_id, doksp_id, art_id, status, zrodlo, ilosc, ilosc_w_dostawie, cena, nr_stawki_vat, nr_magazynu_poz) values
+  (1, 1, 100, 'O', 'S', 2, 2, 10.00, 1, 1), (2, 1, 101, 'O', 'S', 1, 1, 100.00, 2, 1),
+  (3, 2, 100, 'O', 'S', 2, 2, 10.00, 1, 1), (4, 2, 101, 'O', 'S', 1, 1, 100.00, 2, 1),
+  (5, 4, 100, 'O', 'S', 2, 2, 10.00, 1, 1), (6, 4, 101, 'O', 'S', 1, 1, 100.00, 2, 1);
+update mbiz.pozycja set dokmag_id = 1 where doksp_id = 2;
