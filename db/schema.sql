@@ -35,13 +35,13 @@ CREATE TABLE s_stawka_vat (
     nr_stawki_vat numeric(10) PRIMARY KEY,
     procent_vat numeric,
     oznaczenie varchar,
-    fisk_char varchar,
+    fisk_char varchar NOT NULL DEFAULT '',
     fisk_int numeric(10)
 );
 
 CREATE TABLE s_jednostka_miary (
     nr_jednostki_miary numeric(10) PRIMARY KEY,
-    oznaczenie varchar,
+    oznaczenie varchar NOT NULL DEFAULT '',
     oznaczenie_de varchar
 );
 
@@ -236,7 +236,7 @@ CREATE TABLE dokument_sp (
     rodzaj char(1),
     podtyp varchar,
     status char(1),
-    numer varchar,
+    numer varchar NOT NULL DEFAULT '',
     numerksef varchar,
     data_wystawienia timestamp,
     data_wprowadzenia timestamp,
@@ -282,7 +282,7 @@ CREATE TABLE pozycja (
     wartosc_vat numeric,
     wartosc_brutto numeric,
     nr_stawki_vat numeric(10),
-    zmieniona_nazwa varchar,
+    zmieniona_nazwa varchar NOT NULL DEFAULT '',
     nr_magazynu_poz numeric(10),
     poz_id_pz numeric(10),
     koryg_id numeric(10),

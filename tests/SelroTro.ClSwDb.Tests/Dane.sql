@@ -36,3 +36,4 @@ insert into mbiz.pozycja (poz_id, doksp_id, art_id, status, zrodlo, ilosc, ilosc
   (3, 2, 100, 'O', 'S', 2, 2, 10.00, 1, 1), (4, 2, 101, 'O', 'S', 1, 1, 100.00, 2, 1),
   (5, 4, 100, 'O', 'S', 2, 2, 10.00, 1, 1), (6, 4, 101, 'O', 'S', 1, 1, 100.00, 2, 1);
 update mbiz.pozycja set dokmag_id = 1 where doksp_id = 2;
+update mbiz.pozycja set rabat_procentowy = 0;

@@ -268,13 +268,11 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 				{
 					int szablonId = int.Parse(pgSqlDataReader.GetValue(pgSqlDataReader.GetOrdinal("szablon_id")).ToString());
 					string nazwaSzablonu = pgSqlDataReader.GetValue(pgSqlDataReader.GetOrdinal("NAZWA_SZABLONU")).ToString();
-					// A NULL or non-numeric dane_id leaves -1, since TryParse sets the out value
-					// to 0 on failure... only when parsing succeeds is it overwritten with the
+					// A NULL or non-numeric dane_id gives -1; only when parsing succeeds is it the
 					// real value.
-					int num = -1;
-					// On a failed parse TryParse stores 0, not -1, so a NULL dane_id becomes 0
-					// here.
-					int.TryParse(pgSqlDataReader.GetValue(pgSqlDataReader.GetOrdinal("dane_id")).ToString(), out num);
+					int num;
+					if (!int.TryParse(pgSqlDataReader.GetValue(pgSqlDataReader.GetOrdinal("dane_id")).ToString(), out num))
+						num = -1;
 					ClSzablonAktualizacja item = new ClSzablonAktualizacja(nazwaSzablonu, szablonId, num);
 					list.Add(item);
 				}
