@@ -37,3 +37,13 @@ insert into mbiz.pozycja (poz_id, doksp_id, art_id, status, zrodlo, ilosc, ilosc
   (5, 4, 100, 'O', 'S', 2, 2, 10.00, 1, 1), (6, 4, 101, 'O', 'S', 1, 1, 100.00, 2, 1);
 update mbiz.pozycja set dokmag_id = 1 where doksp_id = 2;
 update mbiz.pozycja set rabat_procentowy = 0;
+
+-- Correction K 5 of invoice 2, in collective correction 1: 2 -> 1 x 10.00 (A), 100.00 -> 90.00 (B).
+insert into mbiz.dokument_sp (doksp_id, rodzaj, numer, data_wystawienia, data_wprowadzenia, data_transakcji, termin_platnosci, kurs, skonto, netto, vat,
+    filia_id, sposob_przelicz, nr_waluty, kontr_id, uzyt_id, nr_sposobu_platnosci, id_powiazanego, zbiorcza_id, tytul_korekty_id, tytul_korekty) values
+  (5, 'K', 'FK 5/11/2026', '2026-11-10 10:00', '2026-11-10 10:00', '2026-11-10', '2026-11-24', 1, 0, -20.00, -3.10, 1, 'N', 1, 10, 1, 1, 2, 1, 1, 'Zwrot towaru');
+insert into mbiz.pozycja (poz_id, doksp_id, art_id, status, zrodlo, ilosc_przed, ilosc, cena_przed, cena, nr_stawki_vat, nr_magazynu_poz, rabat_procentowy) values
+  (7, 5, 100, 'K', 'S', 2, 1, 10.00, 10.00, 1, 1, 0), (8, 5, 101, 'K', 'S', 1, 1, 100.00, 90.00, 2, 1, 0);
+insert into mbiz.dokument_tabela_vat values (5, 1, -10.00, -2.30, -12.30, -10.00, -2.30, -12.30), (5, 1, -10.00, -0.80, -10.80, -10.00, -0.80, -10.80);
+insert into mbiz.korekta_zbiorcza (zbiorcza_id, numer, data_wystawienia, termin_platnosci, netto, vat, filia_id, nr_waluty, nr_sposobu_platnosci, kontr_id, uzyt_id) values
+  (1, 'FKZ 1/11/2026', '2026-11-10', '2026-11-24', -20.00, -3.10, 1, 1, 1, 10, 1);
