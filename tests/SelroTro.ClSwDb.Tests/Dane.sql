@@ -47,3 +47,34 @@ insert into mbiz.pozycja (poz_id, doksp_id, art_id, status, zrodlo, ilosc_przed,
 insert into mbiz.dokument_tabela_vat values (5, 1, -10.00, -2.30, -12.30, -10.00, -2.30, -12.30), (5, 1, -10.00, -0.80, -10.80, -10.00, -0.80, -10.80);
 insert into mbiz.korekta_zbiorcza (zbiorcza_id, numer, data_wystawienia, termin_platnosci, netto, vat, filia_id, nr_waluty, nr_sposobu_platnosci, kontr_id, uzyt_id) values
   (1, 'FKZ 1/11/2026', '2026-11-10', '2026-11-24', -20.00, -3.10, 1, 1, 1, 10, 1);
+
+-- Warehouse documents: WZ 2, PZ 3 (EUR 4.30, entered after the 2016-05-01 change to PLN
+-- calculation) and PZ 4 (the same, entered before it), PZ 5 (of supplier invoice D 8), stock-take Y 6
+-- and the warehouse side 7 of MM 6.
+insert into mbiz.dokument_mag (dokmag_id, rodzaj, numer, data_wystawienia, data_wprowadzenia, skonto, kurs, netto, vat, nr_magazynu, kontr_id, uzyt_id,
+    nr_waluty, sposob_przelicz, znacznik_mag, nr_fakt_dostawcy) values
+  (2, 'W', 'WZ 2/11/2026', '2026-11-08', '2026-11-08', 0, 1, 120.00, 12.60, 1, 10, 1, 1, 'N', 0, null),
+  (3, 'P', 'PZ 3/11/2026', '2026-11-03', '2026-11-03', 0, 4.30, 199.99, 31.00, 1, 10, 1, 2, 'N', 0, 'INV-77'),
+  (4, 'P', 'PZ 4/03/2015', '2015-03-02', '2015-03-02', 0, 4.30, 199.99, 31.00, 1, 10, 1, 2, 'N', 0, 'INV-12'),
+  (5, 'P', 'PZ 5/10/2026', '2026-10-20', '2026-10-20', 0, 1, 120.00, 12.60, 1, 10, 1, 1, 'N', 0, 'FD/123'),
+  (6, 'Y', 'NS 6/11/2026', '2026-11-09', '2026-11-09', 0, 1, 120.00, 12.60, 1, null, 1, 1, 'N', 0, null),
+  (7, 'M', 'MM 6/11/2026', '2026-11-09', '2026-11-09', 0, 1, 20.00, 4.60, 2, null, 1, 1, 'N', 0, null);
+-- MM 6, ZD 7 (its item comes from PZ 5), supplier invoice D 8, RW 9, stock-take N 10.
+insert into mbiz.dokument_sp (doksp_id, rodzaj, numer, data_wystawienia, data_wprowadzenia, data_transakcji, kurs, skonto, netto, vat,
+    filia_id, sposob_przelicz, nr_waluty, kontr_id, uzyt_id, nr_fakt_dostawcy) values
+  (6, 'M', 'MM 6/11/2026', '2026-11-09 10:00', '2026-11-09 10:00', '2026-11-09', 1, 0, 20.00, 4.60, 1, 'N', 1, null, 1, null),
+  (7, 'Z', 'ZD 7/11/2026', '2026-11-09 10:00', '2026-11-09 10:00', '2026-11-09', 1, 0, 20.00, 4.60, 1, 'N', 1, 10, 1, null),
+  (8, 'D', 'FD 8/10/2026', '2026-10-20 10:00', '2026-10-20 10:00', '2026-10-20', 1, 0, 120.00, 12.60, 1, 'N', 1, 10, 1, 'FD/123'),
+  (9, 'R', 'RW 9/11/2026', '2026-11-09 10:00', '2026-11-09 10:00', '2026-11-09', 1, 0, 120.00, 12.60, 1, 'N', 1, 10, 1, null),
+  (10, 'N', 'NM 10/11/2026', '2026-11-09 10:00', '2026-11-09 10:00', '2026-11-09', 1, 0, 120.00, 12.60, 1, 'N', 1, null, 1, null);
+insert into mbiz.pozycja (poz_id, doksp_id, dokmag_id, art_id, status, zrodlo, ilosc, ilosc_w_dostawie, cena, nr_stawki_vat, nr_magazynu_poz, rabat_procentowy, znacznik) values
+  (9, null, 2, 100, 'O', 'S', 2, 2, 10.00, 1, 1, 0, 0), (10, null, 2, 101, 'O', 'S', 1, 1, 100.00, 2, 1, 0, 0),
+  (11, null, 3, 100, 'O', 'S', 3, 3, 33.33, 1, 1, 0, 0), (12, null, 3, 101, 'O', 'S', 1, 1, 100.00, 2, 1, 0, 0),
+  (13, null, 4, 100, 'O', 'S', 3, 3, 33.33, 1, 1, 0, 0), (14, null, 4, 101, 'O', 'S', 1, 1, 100.00, 2, 1, 0, 0),
+  (15, 6, 7, 100, 'O', 'W', 2, 2, 10.00, 1, 1, 0, 0),
+  (16, 7, null, 100, 'O', 'S', 2, 2, 10.00, 1, 1, 0, 0),
+  (17, 8, 5, 100, 'O', 'S', 2, 2, 10.00, 1, 1, 0, 0), (18, 8, 5, 101, 'O', 'S', 1, 1, 100.00, 2, 1, 0, 0),
+  (19, 9, null, 100, 'O', 'S', 2, 2, 10.00, 1, 1, 0, 0), (20, 9, null, 101, 'O', 'S', 1, 1, 100.00, 2, 1, 0, 0),
+  (21, null, 6, 100, 'O', 'S', 2, 2, 10.00, 1, 1, 0, 0), (22, null, 6, 101, 'O', 'S', 1, 1, 100.00, 2, 1, 0, 0),
+  (23, 10, null, 100, 'O', 'S', 2, 2, 10.00, 1, 1, 0, 0), (24, 10, null, 101, 'O', 'S', 1, 1, 100.00, 2, 1, 0, 0);
+insert into mbiz.pozycja_zrodlo values (15, 9, 2), (16, 17, 2);
