@@ -78,3 +78,30 @@ insert into mbiz.pozycja (poz_id, doksp_id, dokmag_id, art_id, status, zrodlo, i
   (21, null, 6, 100, 'O', 'S', 2, 2, 10.00, 1, 1, 0, 0), (22, null, 6, 101, 'O', 'S', 1, 1, 100.00, 2, 1, 0, 0),
   (23, 10, null, 100, 'O', 'S', 2, 2, 10.00, 1, 1, 0, 0), (24, 10, null, 101, 'O', 'S', 1, 1, 100.00, 2, 1, 0, 0);
 insert into mbiz.pozycja_zrodlo values (15, 9, 2), (16, 17, 2);
+
+-- Waybill LP 1 (the WZ 2 issue for AUTOS and invoice 10 of MOTO), its correction LPK 2, return
+-- protocol DZ 1 of branch 3, transport order ? 11 (target V 8, source B 9) and tax-free form 1 of receipt 1.
+insert into mbiz.s_filia (filia_id, nazwa, skrot, ulica, kod, miasto, nip, centrala) values
+  (3, 'SelroTro Oddział Gliwice', 'GLI', 'ul. Zwycięstwa 3', '44-100', 'Gliwice', '6340001122', 'N');
+insert into mbiz.kontrahent (kontr_id, nazwa, skrot, f_nazwa, f_kod, f_miejscowosc, f_ulica_nr, telefon, rodzaj_kraj) values
+  (11, 'Moto Sklep', 'MOTO', 'Moto Sklep s.c.', '41-200', 'Sosnowiec', 'ul. Piłsudskiego 2', '32 200 00 00', 'K');
+update mbiz.dokument_sp set kontr_id = 11, nr_sposobu_platnosci = 1 where doksp_id = 10;
+update mbiz.dokument_mag set status = 'Z' where dokmag_id = 2;
+insert into mbiz.s_trasa values (1, 'TR-01');
+insert into mbiz.magazyn_wydanie values (1, 2, '2', 'M1', 'S1');
+insert into mbiz.magazyn_lista_przewozowa values (1, 'LP 1/11/2026', '2026-11-08 14:00', 1, 'Rampa 2'), (2, 'LPK 2/11/2026', '2026-11-09 09:00', 1, '');
+insert into mbiz.magazyn_lp_pozycja values (1, 1, null, 1, null, 132.60, null), (2, 1, null, null, 10, 50.00, null), (3, 2, 1, null, null, 100.00, 132.60);
+insert into mbiz.magazyn_zwrot values (1, 'DZ 1/11/2026', 'ZW1', 3, 10);
+insert into mbiz.magazyn_zwrot_poz values (1, 100, 2), (1, 101, 1);
+insert into mbiz.dokument_sp (doksp_id, rodzaj, numer, data_wystawienia, data_wprowadzenia, data_transakcji, kurs, skonto, netto, vat, filia_id, nr_waluty, uzyt_id) values
+  (11, '?', 'ZT 11/11/2026', '2026-11-10 10:00', '2026-11-10 10:00', '2026-11-10', 1, 0, 0, 0, 1, 1, 1);
+insert into mbiz.dokument_mag (dokmag_id, rodzaj, numer, data_wystawienia, data_wprowadzenia, kurs, nr_waluty, uzyt_id) values
+  (8, 'V', 'V 8/11/2026', '2026-11-10', '2026-11-10', 1, 1, 1), (9, 'B', 'B 9/11/2026', '2026-11-10', '2026-11-10', 1, 1, 1);
+insert into mbiz.pozycja (poz_id, doksp_id, dokmag_id, art_id, status, ilosc, cena, nr_stawki_vat, nr_magazynu_poz) values
+  (25, 11, 8, 100, 'O', 2, 10.00, 1, 1), (26, 11, 9, 101, 'O', 1, 100.00, 2, 1);
+update mbiz.dokument_sp set status = 'W' where doksp_id = 1;
+update mbiz.pozycja set wartosc_brutto = 24.60, wartosc_vat = 4.60 where poz_id = 1;
+update mbiz.pozycja set wartosc_brutto = 108.00, wartosc_vat = 8.00 where poz_id = 2;
+insert into mbiz.taxfreekontrahent values (1, 'Smith', 'John', 'GB', 'SW1A 1AA', 'London', 'Downing St 10', 'P1234567');
+insert into mbiz.taxfree values (1, 'TF 1/11/2026', 1, 1, 1, '2026-11-05 11:00', null, 'N');
+insert into mbiz.taxfreepozycje values (1, 1, 1, 'N'), (2, 1, 2, 'N');

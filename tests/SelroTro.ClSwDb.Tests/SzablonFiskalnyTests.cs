@@ -28,7 +28,7 @@ namespace SelroTro.ClSwDb.Tests
             Assert.All(szablony.ZwrocSzablony(null), s => Assert.Equal("", s.Dane));
             Assert.Equal("1.0", szablony.DajNajnowszaWersje());
             Assert.Equal("1.0", szablony.DajWersjaSw());
-            Assert.Equal(new[] { "0 Brak filii", "1 CHO", "2 CEN" }, szablony.PobierzFilie().Select(f => f.FiliaId + " " + f.Skrot));
+            Assert.Equal(new[] { "0 Brak filii", "1 CHO", "2 CEN", "3 GLI" }, szablony.PobierzFilie().Select(f => f.FiliaId + " " + f.Skrot));
         }
 
         [Fact]
