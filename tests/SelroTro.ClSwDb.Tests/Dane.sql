@@ -105,3 +105,26 @@ update mbiz.pozycja set wartosc_brutto = 108.00, wartosc_vat = 8.00 where poz_id
 insert into mbiz.taxfreekontrahent values (1, 'Smith', 'John', 'GB', 'SW1A 1AA', 'London', 'Downing St 10', 'P1234567');
 insert into mbiz.taxfree values (1, 'TF 1/11/2026', 1, 1, 1, '2026-11-05 11:00', null, 'N');
 insert into mbiz.taxfreepozycje values (1, 1, 1, 'N'), (2, 1, 2, 'N');
+
+-- Deposit notes of invoice 2: debit # 1 and credit $ 2; complaint notes 1 (domestic) and 2 (EU buyer);
+-- cash report 1 with KP 1 and KW 2; desk-to-desk protocol 1 and report protocol 2; complaints 1.
+insert into mbiz.kontrahent (kontr_id, nazwa, skrot, nip, f_nazwa, f_kod, f_miejscowosc, f_ulica_nr, rodzaj_kraj) values
+  (12, 'EU Parts', 'EUP', 'DE123456789', 'EU Parts GmbH', '10115', 'Berlin', 'Hauptstr. 1', 'U');
+update mbiz.artykul set nr_motonet = 'M-' || art_id;
+insert into mbiz.nota_kaucyjna values (1, 'NK 1/11/2026', 'ND-5', '#', 30.00, '2026-11-11 10:00', 2, 1), (2, 'NU 2/11/2026', null, '$', 15.00, '2026-11-12 10:00', 2, 1);
+insert into mbiz.nota_pozycja values (3, 1, null, 10.00), (3, 1, null, 10.00), (4, 1, 2, 10.00);
+insert into mbiz.nota_rekl values (1, 'NR 1/11/2026', '2026-11-11 10:00', 'Reklamacja klocków', 250.00, 10, 1, 1),
+  (2, 'NR 2/11/2026', '2026-11-11 10:00', 'Reklamacja filtra', 40.00, 12, 2, 1);
+insert into mbiz.kasa_raport values (1, 5, 'RK 1/11/2026', 'Z', '2026-11-12 08:00', '2026-11-12 18:00', 100.00, 180.00);
+update mbiz.s_filia set kasa_id = 5 where filia_id = 1;
+insert into mbiz.kasa_dokument values (1, 1, 1, 'KP 1/11/2026', 'P', '2026-11-12 09:00', 132.60, 'W', 1, 10),
+  (2, 1, 2, 'KW 2/11/2026', 'W', '2026-11-12 10:00', 52.60, 'W', 1, null);
+insert into mbiz.kasa_pozycja values (1, 'Zapłata za FV 2/11/2026', 132.60, 'W'), (2, 'Zakup paliwa', 52.60, 'W');
+insert into mbiz.kasa_wewnetrzna values (1, 'Kasa główna'), (2, 'Kasa sklepu');
+insert into mbiz.kasa_raport_wewnetrzny values (1, 1, 1), (2, 2, 1);
+insert into mbiz.kasa_protokol_kasa values (1, '2026-11-12 12:00', 'PK 1/11/2026', 52.60, 2, 1);
+insert into mbiz.kasa_protokol_raport values (2, '2026-11-12 18:00', 'PR 2/11/2026', 180.00, 179.50, 1, 2);
+insert into mbiz.reklamacje (rekl_id, numer_reklamacji, marka, model, opis_wady, czy_montowane, czy_zwrot_kosztow, czy_wymiana, art_id, kontr_id, numer_dokumentu) values
+  (1, 'REK 1/11/2026', 'Skoda', 'Octavia', 'Piszczą', 'T', 'N', 'T', 101, 10, 'FV 2/11/2026');
+insert into mbiz.reklamacje_rynek (rekl_id, numer_reklamacji, marka, model, opis_wady, czy_montowane, czy_zwrot_kosztow, wymiana_korekta, art_id, kontr_id, numer_dokumentu_sp, data_sprzedazy) values
+  (1, 'REKR 1/11/2026', 'Opel', 'Astra', 'Przecieka', 'N', 'T', 'N', 100, 11, 'NM 10/11/2026', '2026-11-09');

@@ -28,7 +28,9 @@ namespace SelroTro.ClSwDb.Tests
             Assert.All(szablony.ZwrocSzablony(null), s => Assert.Equal("", s.Dane));
             Assert.Equal("1.0", szablony.DajNajnowszaWersje());
             Assert.Equal("1.0", szablony.DajWersjaSw());
-            Assert.Equal(new[] { "0 Brak filii", "1 CHO", "2 CEN", "3 GLI" }, szablony.PobierzFilie().Select(f => f.FiliaId + " " + f.Skrot));
+            var filie = szablony.PobierzFilie().Select(f => f.FiliaId + " " + f.Skrot).ToArray();
+            Assert.Equal("0 Brak filii", filie[0]);
+            Assert.Equal(new[] { "1 CHO", "2 CEN", "3 GLI" }, filie.Skip(1).OrderBy(f => f));
         }
 
         [Fact]
@@ -57,11 +59,14 @@ namespace SelroTro.ClSwDb.Tests
             var linie = SvFactory.DajFiskalny().PobierzDaneDoWykukuFiskalnego(1, out var numer);
 
             Assert.Equal("PA 1/11/2026", numer);
+            // The query has no order, so the running total (field 11) is checked on the last line only.
+            var pola = linie.Select(l => l.Split('|')).ToArray();
             Assert.Equal(new[]
             {
-                "Filtr oleju Bosch|23|2|12.30|24.60|szt|A|1|BOS|F001|24.60|1|5",
-                "Klocki hamulcowe|8|1|108.00|108.00|szt|B|2|VAL|K200|132.60|1|0"
-            }, linie);
+                "Filtr oleju Bosch|23|2|12.30|24.60|szt|A|1|BOS|F001|1|5",
+                "Klocki hamulcowe|8|1|108.00|108.00|szt|B|2|VAL|K200|1|0"
+            }, pola.Select(p => string.Join("|", p.Take(10).Concat(p.Skip(11)))).OrderBy(l => l));
+            Assert.Equal("132.60", pola.Last()[10]);
         }
 
         [Fact]
