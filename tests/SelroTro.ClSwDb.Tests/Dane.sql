@@ -128,3 +128,10 @@ insert into mbiz.reklamacje (rekl_id, numer_reklamacji, marka, model, opis_wady,
   (1, 'REK 1/11/2026', 'Skoda', 'Octavia', 'Piszczą', 'T', 'N', 'T', 101, 10, 'FV 2/11/2026');
 insert into mbiz.reklamacje_rynek (rekl_id, numer_reklamacji, marka, model, opis_wady, czy_montowane, czy_zwrot_kosztow, wymiana_korekta, art_id, kontr_id, numer_dokumentu_sp, data_sprzedazy) values
   (1, 'REKR 1/11/2026', 'Opel', 'Astra', 'Przecieka', 'N', 'T', 'N', 100, 11, 'NM 10/11/2026', '2026-11-09');
+
+-- Pro forma 12 (kind 6) in EUR: 2 x 10.00 at 23 % and 1 x 100.00 at 8 %.
+insert into mbiz.dokument_sp (doksp_id, rodzaj, numer, data_wystawienia, data_wprowadzenia, data_transakcji, termin_platnosci, kurs, skonto, netto, vat,
+    filia_id, sposob_przelicz, nr_waluty, kontr_id, uzyt_id, nr_sposobu_platnosci) values
+  (12, '6', 'PRO 12/11/2026', '2026-11-06 10:00', '2026-11-06 10:00', '2026-11-06', '2026-11-20', 4.30, 0, 120.00, 12.60, 1, 'N', 2, 10, 1, 1);
+insert into mbiz.pozycja (poz_id, doksp_id, art_id, status, zrodlo, ilosc, ilosc_w_dostawie, cena, nr_stawki_vat, nr_magazynu_poz, rabat_procentowy) values
+  (27, 12, 100, 'O', 'S', 2, 2, 10.00, 1, 1, 0), (28, 12, 101, 'O', 'S', 1, 1, 100.00, 2, 1, 0);

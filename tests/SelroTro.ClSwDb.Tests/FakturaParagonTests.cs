@@ -83,5 +83,23 @@ namespace SelroTro.ClSwDb.Tests
                 "||||1||||100.00|B|8.00"
             }, Wiersze(dane));
         }
+
+        [Fact]
+        public void ProForma_6_ReadsItsHeaderAsKind6_6K_PrintsProFormaRows()
+        {
+            var dane = Drukuj("6", 12);
+            var wew = Drukuj("6K", 12);
+
+            Assert.Equal("PRO 12/11/2026|132.60 EUR", Naglowek(dane)["Numer_FV"] + "|" + Naglowek(dane)["RAZEM_LICZBOWO"].Trim());
+            Assert.Equal(new[] { "||Razem|3.00||||120.00|132.60", "||W tym|2.00||||20.00|24.60", "|||1.00||||100.00|108.00" }, Wiersze(dane)[2..]);
+            Assert.Equal("Faktura PROFORMA", Naglowek(wew)["Faktura_vat"]);
+            Assert.Equal(new[]
+            {
+                "1|BOS F001 Filtr oleju|28.29|2|szt|0.00|10.00|20.00|24.60",
+                "2|VAL K200 Klocki hamulcowe|29.32|1|szt|0.00|100.00|100.00|108.00",
+                "||Razem||||||132.60"
+            }, Wiersze(wew));
+            Assert.Null(Drukuj("6", 2));
+        }
     }
 }
