@@ -58,6 +58,6 @@ namespace SelroTro.ClObliczenia.Podsumowanie
         public decimal WartoscNettoPln { get; internal set; }
         public decimal WartoscVatPln { get; internal set; }
         public decimal WartoscBruttoPln { get; internal set; }
-        public SelroTro.ClObliczenia.Podsumowanie.ClPodsumowanie Podsumowanie { get; internal set; }
+        public ClPodsumowanie Podsumowanie { get; internal set; }
     }
 }
