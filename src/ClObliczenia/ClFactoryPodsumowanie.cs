@@ -39,8 +39,9 @@ namespace SelroTro.ClObliczenia.Podsumowanie
 
         /// <summary>
         /// Adds up summaries row by row (same key and mark); their VAT is not worked out again.
+        /// czyNiemiecki gives German labels.
         /// </summary>
-        public static ClPodsumowanie DajPodsumowanie(ClPodsumowanie[] podsumowania, bool czyPodzialNaMiesiace)
+        public static ClPodsumowanie DajPodsumowanie(ClPodsumowanie[] podsumowania, bool czyNiemiecki)
         {
             return new ClPodsumowanie(podsumowania.SelectMany(p => p.PodsumowaniePoStawkach)
                 .GroupBy(p => Tuple.Create(p.Item1, p.Item2.OznaczenieVat))
@@ -51,7 +52,7 @@ namespace SelroTro.ClObliczenia.Podsumowanie
                     WartoscNettoLubJest = g.Sum(p => p.Item2.WartoscNettoLubJest),
                     WartoscVatLubWinnoByc = g.Sum(p => p.Item2.WartoscVatLubWinnoByc),
                     WartoscBruttoLubKorekta = g.Sum(p => p.Item2.WartoscBruttoLubKorekta)
-                })).ToList(), false);
+                })).ToList(), czyNiemiecki);
         }
 
         /// <summary>

@@ -84,6 +84,8 @@ namespace SelroTro.ClSwDb.Tests
             var wiersze = Wiersze(dane);
             Assert.Equal(new[] { "zur|FV 2/11/2026  vom  2026-11-06|||||||||", "1|Es gibt:|||||||||", "|BOS F001|28.29|2.00|Stk|0.00|10.00|20.00|A|4.60|24.60" }, wiersze.Take(3));
             Assert.Equal("Ölfilter", dane.DaneTabela.Single(t => t.NazwaTabeli == "Tablica").DaneUstawienia[2].Wiersz[1].Tekst2);
+            Assert.Equal(new[] { "||Insgesamt|||||-  20.00||-  3.10|-  23.10", "||davon|||||-  10.00|A|-  2.30|-  12.30", "|||||||-  10.00|B|-  0.80|-  10.80" },
+                wiersze.Skip(wiersze.Length - 3));
             Assert.Equal(new[] { "FV 2/11/2026||1.0000|0001.01.01|-  20.00|-  23.10|-  20.00|-  3.10|-  23.10", "Insgesamt||||-  20.00|-  23.10|-  20.00|-  3.10|-  23.10" },
                 Wiersze(dane, "Tablica_NBP"));
             Assert.NotEmpty(dane.DaneTabela.Single(t => t.NazwaTabeli == "Tablica_NBP").Lacz);
