@@ -61,17 +61,16 @@ namespace SelroTro.ClObliczenia.Podsumowanie
         public static ClPodsumowanieFkzNbp DajPodsumowanie(ClWartoscPozycja[] pozycje, decimal kurs, string numerFa, string numerTabeli, DateTime dataKursu)
         {
             var podsumowanie = DajPodsumowanie(pozycje, false, false, false);
-            var netto = ClWartoscPozycja.Zaokraglij(podsumowanie.SumaCalkowita.WartoscNettoLubJest * kurs);
-            var vat = ClWartoscPozycja.Zaokraglij(podsumowanie.SumaCalkowita.WartoscVatLubWinnoByc * kurs);
+            var pln = new ClObliczeniaKurs(kurs, podsumowanie.SumaCalkowita.WartoscNettoLubJest, podsumowanie.SumaCalkowita.WartoscVatLubWinnoByc);
             return new ClPodsumowanieFkzNbp
             {
                 NumerFa = numerFa,
                 Tabela = numerTabeli,
                 Kurs = kurs,
                 DataKursu = dataKursu,
-                WartoscNettoPln = netto,
-                WartoscVatPln = vat,
-                WartoscBruttoPln = netto + vat,
+                WartoscNettoPln = pln.Netto,
+                WartoscVatPln = pln.Vat,
+                WartoscBruttoPln = pln.Brutto,
                 Podsumowanie = podsumowanie
             };
         }
@@ -136,9 +135,10 @@ namespace SelroTro.ClObliczenia.Podsumowanie
                     }
                     if (kurs != 1)
                     {
-                        n = ClWartoscPozycja.Zaokraglij(n * kurs);
-                        v = ClWartoscPozycja.Zaokraglij(v * kurs);
-                        b = n + v;
+                        var pln = new ClObliczeniaKurs(kurs, n, v);
+                        n = pln.Netto;
+                        v = pln.Vat;
+                        b = pln.Brutto;
                     }
                     return Tuple.Create(g.Key.Item1 ?? g.Key.Item2, new ClPodsumowaniePozycja
                     {

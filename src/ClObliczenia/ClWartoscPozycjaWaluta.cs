@@ -33,9 +33,10 @@ namespace SelroTro.ClObliczenia.WartoscPozycja
     {
         public ClWartoscPozycjaFakturowaWaluta(ClWartoscPozycja wartoscPozycja, decimal kurs) : base(wartoscPozycja)
         {
-            WartoscNettoZeSkontemPln = ClWartoscPozycja.Zaokraglij(wartoscPozycja.WartoscNettoZeSkontem * kurs);
-            WartoscVatZeSkontemPln = ClWartoscPozycja.Zaokraglij(wartoscPozycja.WartoscVatZeSkontem * kurs);
-            WartoscBruttoZeSkontemPln = WartoscNettoZeSkontemPln + WartoscVatZeSkontemPln;
+            var pln = new ClObliczeniaKurs(kurs, wartoscPozycja.WartoscNettoZeSkontem, wartoscPozycja.WartoscVatZeSkontem);
+            WartoscNettoZeSkontemPln = pln.Netto;
+            WartoscVatZeSkontemPln = pln.Vat;
+            WartoscBruttoZeSkontemPln = pln.Brutto;
         }
     }
 
