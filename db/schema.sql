@@ -282,7 +282,7 @@ CREATE TABLE pozycja (
     wartosc_vat numeric,
     wartosc_brutto numeric,
     nr_stawki_vat numeric(10),
-    zmieniona_nazwa varchar NOT NULL DEFAULT '',
+    zmieniona_nazwa varchar,
     nr_magazynu_poz numeric(10),
     poz_id_pz numeric(10),
     koryg_id numeric(10),
@@ -596,7 +596,7 @@ CREATE TABLE term_palety_pozycje (
 
 CREATE TABLE ustawienia (
     zmiana_obliczen_pz_w_pln_dataod date,
-    opoznienie_wydruku_ksef integer DEFAULT 40 NOT NULL
+    opoznienie_wydruku_ksef integer DEFAULT 40
 );
 
 CREATE TABLE log_bledow (

@@ -9,17 +9,21 @@ namespace SelroTro.ClSwDb.SvDb
     public class PgSqlConnectionSingleton
     {
         private static PgSqlConnection _instance;
+        private static readonly object _lock = new object();
 
         public static PgSqlConnection Instance
         {
             get
             {
-                // There is no locking, so two threads reaching this check together can each open a
+                // The lock keeps two threads reaching this check together from each opening a
                 // connection.
-                if (_instance == null)
+                lock (_lock)
                 {
-                    var manager = new SvDbManager();
-                    _instance = manager.GetConnectionPostG();
+                    if (_instance == null)
+                    {
+                        var manager = new SvDbManager();
+                        _instance = manager.GetConnectionPostG();
+                    }
                 }
 
                 return _instance;

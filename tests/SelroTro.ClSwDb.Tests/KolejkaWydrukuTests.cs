@@ -42,17 +42,23 @@ namespace SelroTro.ClSwDb.Tests
 
             Assert.Equal(112, kolejka.PobierzKolejkaSelfHosting(12, 1, new[] { "PC2" }).DokId);
             Assert.Null(kolejka.PobierzKolejkaSelfHosting(12, 1, new[] { "PC1" }));
+
+            // A NULL delay in the settings falls back to 40 seconds.
+            Sql("update mbiz.ustawienia set opoznienie_wydruku_ksef = null");
+            Assert.Equal(6, kolejka.PobierzKolejka(1, new[] { "PC1", "PC2" }, new[] { "Z" }).Length);
         }
 
         [Fact]
-        public void PobierzKolejkaKontrolaWydrNowa_FindsPdfJobsTakenBetween40SecondsAndAnHourAgo()
+        public void PobierzKolejkaKontrolaWydr_FindsPdfJobsTakenBetween40MinutesAndAnHourAgo()
         {
             Zadanie(1, "PC1", "F", "P", pobrano: "now() - interval '50 minutes'");
-            Zadanie(2, "PC1", "F", "P", pobrano: "now() - interval '10 seconds'");
+            Zadanie(2, "PC1", "F", "P", pobrano: "now() - interval '30 minutes'");
             Zadanie(3, "PC1", "F", "P", pobrano: "now() - interval '2 hours'");
             Zadanie(4, "PC1", "F", "P", pobrano: "now() - interval '50 minutes'", pdf: "'a.pdf'");
+            Zadanie(5, "PC2", "F", "P", pobrano: "now() - interval '50 minutes'");
 
             Assert.Equal(new[] { 1 }, SvFactory.DajKolejkaWydruku().PobierzKolejkaKontrolaWydrNowa(1, new[] { "PC1" }));
+            Assert.Equal(new[] { 1, 5 }, SvFactory.DajKolejkaWydruku().PobierzKolejkaKontrolaWydr().OrderBy(d => d));
         }
 
         [Fact]
@@ -118,9 +124,12 @@ namespace SelroTro.ClSwDb.Tests
         [Fact]
         public void AFailingQueueCall_IsLoggedInLogBledow()
         {
-            Assert.Null(SvFactory.DajKolejkaWydruku().PobierzKolejkaKontrolaWydr());
+            Zadanie(1, "PC1", "D");
+            Sql("update mbiz.kolejka_wydruku set rodzaj_wydruku = ''");
 
-            Assert.Equal("PobierzKolejkaKontrolaWydr", Sql("select funkcja from mbiz.log_bledow where opis like '%syntax error%' and data > now() - interval '1 minute'"));
+            Assert.Null(SvFactory.DajKolejkaWydruku().PobierzKolejka(1, new[] { "PC1" }, new[] { "" }));
+
+            Assert.Equal("PobierzKolejka", Sql("select funkcja from mbiz.log_bledow where data > now() - interval '1 minute'"));
         }
     }
 }

@@ -65,6 +65,8 @@ namespace SelroTro.ClSwDb.Tests
         [Fact]
         public void TaxFree_GivesTheHeaderAndItemsTables_WithTheTotalsSet()
         {
+            // A line marked deleted is neither listed nor summed.
+            Sql("insert into mbiz.taxfreepozycje values (3, 1, 2, 'T')");
             DataSet ds;
             string nazwa;
             using (var conn = new SvConnection())

@@ -54,7 +54,7 @@ namespace SelroTro.ClSwDb.Tests
         [Fact]
         public void FiscalReceiptLines_CarryGrossValuesAndTheChangedName()
         {
-            Sql("update mbiz.pozycja set zmieniona_nazwa = case poz_id when 1 then 'Filtr oleju Bosch' else '' end, rabat_procentowy = case poz_id when 1 then 5 else 0 end where doksp_id = 1");
+            Sql("update mbiz.pozycja set zmieniona_nazwa = case poz_id when 1 then 'Filtr oleju Bosch' else null end, rabat_procentowy = case poz_id when 1 then 5 else 0 end where doksp_id = 1");
 
             var linie = SvFactory.DajFiskalny().PobierzDaneDoWykukuFiskalnego(1, out var numer);
 

@@ -271,9 +271,9 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
         }
 
         /// <summary>
-        /// Result is "Dokumenty WZ : " followed by the numbers separated by ", ". Each number has
-        /// its third character removed, for example "WZ/12" becomes "WZ12". A number shorter than 3
-        /// characters throws and yields "".
+        /// Result is "Dokumenty WZ : " followed by the numbers separated by ", ", or "" when there
+        /// are none. Each number has its third character removed, for example "WZ/12" becomes
+        /// "WZ12". A number shorter than 3 characters throws and yields "".
         /// </summary>
         private string PobierzWzkiDlaFaktury(int dokId)
         {
@@ -284,19 +284,18 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
             string numer = string.Empty;
             try
             {
-                // The reader is not disposed here, so it stays open on the shared connection after
-                // this returns.
-                sdr = cmd.ExecuteReader();
-                while (sdr.Read())
+                using (sdr = cmd.ExecuteReader())
                 {
-                    numer = sdr.GetValue(sdr.GetOrdinal("numer")).ToString();
-                    numer = numer.Remove(2, 1);
-                    wzki = wzki + numer + ", ";
+                    while (sdr.Read())
+                    {
+                        numer = sdr.GetValue(sdr.GetOrdinal("numer")).ToString();
+                        numer = numer.Remove(2, 1);
+                        wzki = wzki + numer + ", ";
+                    }
                 }
 
-                // Strips the trailing ", ". With no rows it cuts the last two characters of the
-                // prefix instead, leaving "Dokumenty WZ".
-                wzki = wzki.Remove(wzki.Length - 2, 2);
+                // Strips the trailing ", "; with no rows there is no number to print.
+                wzki = numer.Length == 0 ? string.Empty : wzki.Remove(wzki.Length - 2, 2);
             }
             catch (Exception e)
             {

@@ -41,7 +41,7 @@ protected const string Query2Pg = @"select DRUK_ID from
 							 where STATUS ='P' 
 							 and RODZAJ_WYDRUKU='Z'
 							 and druk_pdf is null
-							 and DATA_POBRANIA BETWEEN current_timestamp - INTERVAL '1' hour and current_timestamp - INTERVAL '0:40' MINUTE TO SECOND
+							 and DATA_POBRANIA BETWEEN current_timestamp - INTERVAL '1' hour and current_timestamp - INTERVAL '40' MINUTE
 							 {0}
 							 and PC_ID in({1})";
 		

@@ -32,11 +32,11 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 			{
                 //wczytanie opóźnienia wydruku e-faktur z ustawień
                 PgSqlCommand czasopoznieniacmd = new PgSqlCommand("select opoznienie_wydruku_ksef from ustawienia", conn.ConnPgSql);
-                // Delay in seconds used when the settings row returns nothing. A database NULL
-                // comes back as DBNull, not null, and Convert.ToInt32 would reject it.
+                // Delay in seconds used when the settings row returns nothing or a database NULL,
+                // which comes back as DBNull.
                 int czasOpoznienia = 40;
                 object czasOpoznieniaObj = czasopoznieniacmd.ExecuteScalar();
-                if (czasOpoznieniaObj != null)
+                if (czasOpoznieniaObj != null && czasOpoznieniaObj != DBNull.Value)
                 {
                     czasOpoznienia = Convert.ToInt32(czasOpoznieniaObj);
                 }
@@ -127,8 +127,7 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 		}
 
 		/// <summary>
-		/// Query2Pg is used here without string.Format, so the {0} and {1} placeholders reach the
-		/// database as literal text.
+		/// Query2Pg for every branch and workstation: no branch filter, and PC_ID in(PC_ID).
 		/// </summary>
 		public override int[] PobierzKolejkaKontrolaWydr()
 		{
@@ -138,7 +137,7 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 			{
 				try
 				{
-					PgSqlCommand cmd = new PgSqlCommand(Query2Pg, conn.ConnPgSql);
+					PgSqlCommand cmd = new PgSqlCommand(string.Format(Query2Pg, string.Empty, "PC_ID"), conn.ConnPgSql);
 
 					using (PgSqlDataReader rdr = cmd.ExecuteReader())
 					{

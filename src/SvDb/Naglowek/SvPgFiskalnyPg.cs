@@ -54,16 +54,14 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 						}
 						while (dr.Read())
 						{
-							// GetString is used on ZMIENIONA_NAZWA; a NULL there throws, so the
-							// whole receipt is rejected rather than falling back to the name.
-							string nazwaZmieniona = dr.GetString(dr.GetOrdinal("ZMIENIONA_NAZWA"));
+							// A NULL ZMIENIONA_NAZWA reads as empty and falls back to the name.
+							string nazwaZmieniona = dr.GetValue(dr.GetOrdinal("ZMIENIONA_NAZWA")).ToString();
 							string nazwa = dr.GetString(dr.GetOrdinal("NAZWA"));
 							string towar = string.IsNullOrEmpty(nazwaZmieniona) ? nazwa : nazwaZmieniona;
 							if (towar != null)
 							{
-								// Names longer than 40 characters are cut to 39; a name of exactly
-								// 40 is kept as is.
-								towar = towar.Length > 40 ? towar.Substring(0, 39) : towar;
+								// Names longer than 40 characters are cut to 40.
+								towar = towar.Length > 40 ? towar.Substring(0, 40) : towar;
 							}
 							decimal proceVat = dr.GetDecimal(dr.GetOrdinal("procent_vat"));
 							string fiskChar = dr.GetString(dr.GetOrdinal("FISK_CHAR"));

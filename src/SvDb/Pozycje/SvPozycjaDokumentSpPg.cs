@@ -299,54 +299,63 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
             pobierzPozycje.Parameters.Add("poz_id", PgSqlType.Int);
             PgSqlCommand pobierzRodzaj = new PgSqlCommand(query2, _conn.ConnPgSql);
             pobierzRodzaj.Parameters.AddWithValue("dmid", PgSqlType.Int);
-            // Stops when a 'P' document is reached or when the position query returns no row; in
-            // the second case pozId keeps the last position found. If every lookup keeps finding a
-            // row without reaching 'P', the loop never ends.
-            while (rodzajDokMag.CompareTo('P') != 0)
+            try
             {
-                pobierzPozycje.Parameters["poz_id"].Value = pozId;
-                rd = pobierzPozycje.ExecuteReader();
-                rd.Read();
-                // HasRows is checked after Read, so an empty result closes the reader and leaves
-                // the loop.
-                if (rd.HasRows == false)
+                // Stops when a 'P' document is reached or when the position query returns no row; in
+                // the second case pozId keeps the last position found. If every lookup keeps finding a
+                // row without reaching 'P', the loop never ends.
+                while (rodzajDokMag.CompareTo('P') != 0)
                 {
+                    pobierzPozycje.Parameters["poz_id"].Value = pozId;
+                    rd = pobierzPozycje.ExecuteReader();
+                    rd.Read();
+                    // HasRows is checked after Read, so an empty result closes the reader and leaves
+                    // the loop.
+                    if (rd.HasRows == false)
+                    {
+                        rd.Close();
+                        break;
+                    }
+                    dmId = int.Parse(rd.GetValue(rd.GetOrdinal("dokmag_id")).ToString());
+                    pozId = int.Parse(rd.GetValue(rd.GetOrdinal("poz_id")).ToString());
                     rd.Close();
-                    break;
+                    pobierzRodzaj.Parameters["dmid"].Value = dmId;
+                    rd = pobierzRodzaj.ExecuteReader();
+                    // The kind query's result is read without checking for a row; a missing warehouse
+                    // document throws here.
+                    rd.Read();
+                    rodzajDokMag = char.Parse(rd.GetValue(rd.GetOrdinal("rodzaj")).ToString());
+                    rezult = rd.GetValue(rd.GetOrdinal("nr_fakt_dostawcy")).ToString();
+                    if (!rd.IsDBNull(rd.GetOrdinal("id_tabeli_kursu")))
+                        nbp = int.Parse(rd.GetValue(rd.GetOrdinal("id_tabeli_kursu")).ToString());
+                    if (!rd.IsDBNull(rd.GetOrdinal("kontr_id")))
+                        kontrId1 = int.Parse(rd.GetValue(rd.GetOrdinal("kontr_id")).ToString());
+                    rd.Close();
+                    if (rodzajDokMag == 'A')
+                        pobierzPozycje.CommandText = q2;
+                    else
+                        pobierzPozycje.CommandText = q1;
                 }
-                dmId = int.Parse(rd.GetValue(rd.GetOrdinal("dokmag_id")).ToString());
-                pozId = int.Parse(rd.GetValue(rd.GetOrdinal("poz_id")).ToString());
+                PgSqlCommand pobierzPozycje1 = new PgSqlCommand(query3, _conn.ConnPgSql);
+                pobierzPozycje1.Parameters.Add("poz_id", PgSqlType.Int);
+                pobierzPozycje1.Parameters["poz_id"].Value = pozId;
+                rd = pobierzPozycje1.ExecuteReader();
+                // When Query3D finds nothing, the method returns an empty symbol and a price of 0.
+                cenaZr = 0;
+                symbol = "";
+                if (rd.Read())
+                {
+                    cenaZr = decimal.Parse(rd["cena"].ToString());
+                    symbol = rd["SYMBOL"].ToString();
+                }
                 rd.Close();
-                pobierzRodzaj.Parameters["dmid"].Value = dmId;
-                rd = pobierzRodzaj.ExecuteReader();
-                // The kind query's result is read without checking for a row; a missing warehouse
-                // document throws here.
-                rd.Read();
-                rodzajDokMag = char.Parse(rd.GetValue(rd.GetOrdinal("rodzaj")).ToString());
-                rezult = rd.GetValue(rd.GetOrdinal("nr_fakt_dostawcy")).ToString();
-                if (!rd.IsDBNull(rd.GetOrdinal("id_tabeli_kursu")))
-                    nbp = int.Parse(rd.GetValue(rd.GetOrdinal("id_tabeli_kursu")).ToString());
-                if (!rd.IsDBNull(rd.GetOrdinal("kontr_id")))
-                    kontrId1 = int.Parse(rd.GetValue(rd.GetOrdinal("kontr_id")).ToString());
-                rd.Close();
-                if (rodzajDokMag == 'A')
-                    pobierzPozycje.CommandText = q2;
-                else
-                    pobierzPozycje.CommandText = q1;
             }
-            PgSqlCommand pobierzPozycje1 = new PgSqlCommand(query3, _conn.ConnPgSql);
-            pobierzPozycje1.Parameters.Add("poz_id", PgSqlType.Int);
-            pobierzPozycje1.Parameters["poz_id"].Value = pozId;
-            rd = pobierzPozycje1.ExecuteReader();
-            // When Query3D finds nothing, the method returns an empty symbol and a price of 0.
-            cenaZr = 0;
-            symbol = "";
-            if (rd.Read())
+            finally
             {
-                cenaZr = decimal.Parse(rd["cena"].ToString());
-                symbol = rd["SYMBOL"].ToString();
+                // A failed lookup closes its reader too, so the shared connection stays usable.
+                if (rd != null)
+                    rd.Close();
             }
-            rd.Close();
             return symbol;
         }
 
