@@ -111,11 +111,11 @@ namespace SelroTro.ClSwDb.Szablon
         /// <summary>
         /// Works out the total discount from discounted gross values. For example, 90 at 10% gives
         /// 90 / 0.9 = 100 (rounded to 4 places). The discount is 100 * 10 / 100 = 10.00 (2 places,
-        /// midpoint away from zero).
+        /// midpoint away from zero). A 100% discount leaves no value to work back from and adds 0.
         /// </summary>
         private decimal DajSumaRabat(List<ClPozycjaDokumentSp> listaPoz)
         {
-            return listaPoz.Select(pozycja => new { pozycja, wartoscBezRabatu = Math.Round(pozycja.WartoscPozycja.WartoscBruttoZeSkontem / (1 - (pozycja.RabatProcentowy) / 100), 4) })
+            return listaPoz.Select(pozycja => new { pozycja, wartoscBezRabatu = pozycja.RabatProcentowy == 100 ? 0 : Math.Round(pozycja.WartoscPozycja.WartoscBruttoZeSkontem / (1 - (pozycja.RabatProcentowy) / 100), 4) })
                 .Sum(c => Math.Round(c.wartoscBezRabatu * c.pozycja.RabatProcentowy / 100, 2, MidpointRounding.AwayFromZero));
         }
     }

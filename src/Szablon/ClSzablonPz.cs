@@ -38,8 +38,8 @@ namespace SelroTro.ClSwDb.Szablon
                 var poz = ClSwDb.SvDb.SvFactory.DajPozycjaDokumentSp( this.Conn );
                 // The calculation mode comes from the document's own setting.
                 var pozSp = poz.GetDocumentPositions( this.Ustawienia.DokId , this.Ustawienia.TypDokumentu [ 0 ] , daneMag.SposobPrzeliczaniaParogonowy , daneMag.Skonto , daneMag.DataWystawienia , Ustawienia.CzyRynkowa , false );
-                 pd = ClObliczenia.Podsumowanie.ClFactoryPodsumowanie.DajPodsumowanie( pozSp.Select( x => x.WartoscPozycja ).ToArray() , daneMag.SposobPrzeliczaniaParogonowy , false , false );
                 if( pozSp == null || pozSp.Count == 0 ) return null;
+                 pd = ClObliczenia.Podsumowanie.ClFactoryPodsumowanie.DajPodsumowanie( pozSp.Select( x => x.WartoscPozycja ).ToArray() , daneMag.SposobPrzeliczaniaParogonowy , false , false );
 
                 // In this branch the total and count fields of the header are passed as empty
                 // strings. Totals appear only in the row table.

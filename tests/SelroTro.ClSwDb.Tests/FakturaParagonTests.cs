@@ -49,6 +49,10 @@ namespace SelroTro.ClSwDb.Tests
                 "||2026-11|1.00||||100.00|B|8.00|108.00"
             }, Wiersze(dane));
 
+            // A free item (100 % discount) does not stop the invoice.
+            Sql("update mbiz.pozycja set rabat_procentowy = 100 where poz_id = 3");
+            Assert.NotNull(Drukuj("F", 2));
+
             var fp = Drukuj("FP", 3);
             Assert.Equal("FV 2/11/2026", Naglowek(fp)["Numer_PG"]);
             Assert.Equal(new[] { "||Razem|3.00||||120.00||12.60|132.60", "||W tym|2.00||||20.00|A|4.60|24.60", "|||1.00||||100.00|B|8.00|108.00" },
