@@ -32,7 +32,7 @@ namespace SelroTro.ClSwDb.Mapowanie
             if (skladnica != null)
             {
                 Nazwa = skladnica.Nazwa;
-                Adres = "ul";
+                Adres = "ul. " + skladnica.Ulica;
                 // czyKraj adds the country name before the phone number.
                 MistoTelFax = skladnica.Kod + " " + skladnica.Miasto + (czyKraj? ", Polska tel: " : " tel: ") + skladnica.NrTelefonu + ", fax: " + skladnica.Fax;
                 Nip = "NIP " + skladnica.Nip;

@@ -1,8 +1,8 @@
 -- Seed data of the print-data tests: a branch and head office, a buyer, two articles at two VAT
 -- rates, and one document of each kind that the tests print.
 insert into mbiz.s_filia (filia_id, nazwa, skrot, ulica, kod, miasto, nip, nr_telefonu, bank, rachunek, centrala) values
-  (1, 'SelroTro Oddział Chorzów', 'CHO', 'ul. Główna 1', '41-500', 'Chorzów', '6340001122', '32 111 22 33', 'Bank Śląski', '11 2222 3333', 'N'),
-  (2, 'SelroTro Centrala', 'CEN', 'ul. Długa 9', '40-001', 'Katowice', '6340009999', '32 999 00 00', 'Bank Śląski', '11 2222 0000', 'T');
+  (1, 'SelroTro Oddział Chorzów', 'CHO', 'Główna 1', '41-500', 'Chorzów', '6340001122', '32 111 22 33', 'Bank Śląski', '11 2222 3333', 'N'),
+  (2, 'SelroTro Centrala', 'CEN', 'Długa 9', '40-001', 'Katowice', '6340009999', '32 999 00 00', 'Bank Śląski', '11 2222 0000', 'T');
 insert into mbiz.s_waluta values (1, 'PLN'), (2, 'EUR');
 insert into mbiz.uzytkownik values (1, 'Kowalski Jan');
 insert into mbiz.s_sposob_platnosci (nr_sposobu_platnosci, nazwa) values (1, 'przelew 14 dni');

@@ -1,4 +1,6 @@
 using System.Linq;
+using SelroTro.ClSwDb.Mapowanie;
+using SelroTro.ClSwDb.SvDb;
 using Xunit;
 
 namespace SelroTro.ClSwDb.Tests
@@ -115,6 +117,15 @@ namespace SelroTro.ClSwDb.Tests
             var wiersze = new[] { "1|Filtr oleju|2.00|szt|10.00|20.00", "2|Klocki hamulcowe|1.00|szt|100.00|100.00", "|Razem||||120.00" };
             Assert.Equal(wiersze, Wiersze(y));
             Assert.Equal(wiersze, Wiersze(n));
+        }
+
+        [Fact]
+        public void InternalWarehouseSeller_PrintsTheStreet()
+        {
+            using (var conn = new SvConnection())
+            {
+                Assert.Equal("ul. Długa 9", new ClMapDaneSprzedawcyMagWew(SvFactory.DajOgolne(conn)).Adres);
+            }
         }
     }
 }

@@ -47,6 +47,10 @@ namespace SelroTro.ClSwDb.Tests
             Assert.Equal("1||KP 1/11/2026|AUTOS|Zapłata za FV 2/11/2026|132.60|-", wiersze[0].Remove(2, wiersze[0].IndexOf('|', 2) - 2));
             Assert.Equal("2||KW 2/11/2026||Zakup paliwa|-|52.60", wiersze[1].Remove(2, wiersze[1].IndexOf('|', 2) - 2));
             Assert.Equal("||||Podsumowanie raportu (przychody i rozchody)|132.60|52.60", wiersze[2]);
+
+            // A document that is neither income nor expense shows dashes, not the amount above it.
+            Sql("insert into mbiz.kasa_dokument values (3, 1, 1, 'BO 3/11/2026', 'B', '2026-11-12 11:00', 10.00, 'W', 1, null)");
+            Assert.EndsWith("BO 3/11/2026|||-|-", Wiersze(Drukuj("U", 1))[2]);
         }
 
         [Fact]

@@ -64,9 +64,9 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
             towary.Add(ClOgolneDb.DajWiersz(string.Empty, string.Empty, string.Empty, "Razem", przed.ToString("### ### ##0.00"), po.ToString("### ### ##0.00"),
                     (po - przed).ToString("### ### ##0.00")));
 
-            // The merge covers rows 0 to ile. That equals the number of items, while the output
-            // also holds the customer total rows and the closing row.
-            listaMerge.Add(ClOgolneDb.Merge(0, ile, 2, false));
+            // Merges the leading cells of the closing row, which follows the item rows and the
+            // customer total rows.
+            listaMerge.Add(ClOgolneDb.Merge(0, ile + listaKontrahentow.Count, 2, false));
 
             return towary.ToArray();
         }

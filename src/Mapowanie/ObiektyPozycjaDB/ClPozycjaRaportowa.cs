@@ -43,8 +43,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 
             listaMerge = new List<ClLacz>();
             int ile = 0;
-            // dane and dane1 keep their values from the previous iteration when Rodzaj is neither
-            // 'P' nor 'W', so such a row shows the last income or expense amount while adding
+            // A row whose Rodzaj is neither 'P' nor 'W' shows "-" in both amount columns and adds
             // nothing to either sum.
             for (int a = 0; a < poz.Count(); a++)
             {
@@ -59,6 +58,11 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                 {
                     dane = "-";
                     dane1 = poz[a].Wartosc.ToString("### ### ##0.00");
+                }
+                else
+                {
+                    dane = "-";
+                    dane1 = "-";
                 }
                 if (dokumentyId.Contains(poz[a].DokId) == false)
                 {
