@@ -220,7 +220,7 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
         }
 
         /// <summary>
-        /// Lists order items with the supplier invoice number and source price found by
+        /// Lists order items with the currency symbol and source price found by
         /// ZwrocNumerFakturyDostawcy.
         /// </summary>
         public override List<ClPozycjaZeSkontem> GetOrderPositions(int dokspId, decimal skonto, DateTime dataWystawienia)
