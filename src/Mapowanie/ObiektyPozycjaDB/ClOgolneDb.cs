@@ -153,14 +153,12 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 
         /// <summary>
         /// DajWiersz overloads: each argument becomes one cell in argument order. The second cell
-        /// also carries a second text in Tekst2. In most overloads the parameter holding that
-        /// second text is named t12. In the fourteen-argument overload it is t1_2, and t12 there is
-        /// an ordinary thirteenth cell.
+        /// also carries a second text in Tekst2, passed as t1_2.
         /// </summary>
-        public static ClDaneWiersz DajWiersz(string t0, string t1, string t12, string t2, string t3, string t4, string t5, string t6, string t7)
+        public static ClDaneWiersz DajWiersz(string t0, string t1, string t1_2, string t2, string t3, string t4, string t5, string t6, string t7)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 } };
 
             return dw;
         }
@@ -171,17 +169,17 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 
             return dw;
         }
-        public static ClDaneWiersz DajWiersz(string t0, string t1, string t12, string t2, string t3, string t4)
+        public static ClDaneWiersz DajWiersz(string t0, string t1, string t1_2, string t2, string t3, string t4)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 } };
 
             return dw;
         }
-        public static ClDaneWiersz DajWiersz(string t0, string t1, string t12, string t2, string t3, string t4, string t5)
+        public static ClDaneWiersz DajWiersz(string t0, string t1, string t1_2, string t2, string t3, string t4, string t5)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 } };
 
             return dw;
         }
@@ -198,10 +196,10 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 
             return dw;
         }
-        public static ClDaneWiersz DajWiersz(string t0, string t1, string t12, string t2, string t3, string t4, string t5, string t6, string t7, string t8, string t9, string t10)
+        public static ClDaneWiersz DajWiersz(string t0, string t1, string t1_2, string t2, string t3, string t4, string t5, string t6, string t7, string t8, string t9, string t10)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 }, new ClKomorka { Tekst = t8 }, new ClKomorka { Tekst = t9 }, new ClKomorka { Tekst = t10 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 }, new ClKomorka { Tekst = t8 }, new ClKomorka { Tekst = t9 }, new ClKomorka { Tekst = t10 } };
 
             return dw;
         }
@@ -459,45 +457,45 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         }
         /// <summary>
         /// DajWierszGrupa overloads: the same cell layout as DajWiersz, with the second cell
-        /// holding t12 in Tekst2. They also stamp the row with lp and lpGr, which the group merges
+        /// holding t1_2 in Tekst2. They also stamp the row with lp and lpGr, which the group merges
         /// from MergeGrupa work with.
         /// </summary>
-        public static ClDaneWiersz DajWierszGrupa(int lp, int lpGr, string t0, string t1, string t12, string t2, string t3, string t4, string t5, string t6, string t7, string t8, string t9, string t10)
+        public static ClDaneWiersz DajWierszGrupa(int lp, int lpGr, string t0, string t1, string t1_2, string t2, string t3, string t4, string t5, string t6, string t7, string t8, string t9, string t10)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 }, new ClKomorka { Tekst = t8 }, new ClKomorka { Tekst = t9 }, new ClKomorka { Tekst = t10 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 }, new ClKomorka { Tekst = t8 }, new ClKomorka { Tekst = t9 }, new ClKomorka { Tekst = t10 } };
             dw.Lp = lp;
             dw.LpGr = lpGr;
             return dw;
         }
-        public static ClDaneWiersz DajWierszGrupa(int lp, int lpGr, string t0, string t1, string t12, string t2, string t3, string t4, string t5, string t6)
+        public static ClDaneWiersz DajWierszGrupa(int lp, int lpGr, string t0, string t1, string t1_2, string t2, string t3, string t4, string t5, string t6)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 } };
             dw.Lp = lp;
             dw.LpGr = lpGr;
             return dw;
         }
-        public static ClDaneWiersz DajWierszGrupa(int lp, int lpGr, string t0, string t1, string t12, string t2, string t3, string t4, string t5, string t6, string t7)
+        public static ClDaneWiersz DajWierszGrupa(int lp, int lpGr, string t0, string t1, string t1_2, string t2, string t3, string t4, string t5, string t6, string t7)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 } };
             dw.Lp = lp;
             dw.LpGr = lpGr;
             return dw;
         }
-        public static ClDaneWiersz DajWierszGrupa(int lp, int lpGr, string t0, string t1, string t12, string t2, string t3, string t4, string t5)
+        public static ClDaneWiersz DajWierszGrupa(int lp, int lpGr, string t0, string t1, string t1_2, string t2, string t3, string t4, string t5)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 } };
             dw.Lp = lp;
             dw.LpGr = lpGr;
             return dw;
         }
-        public static ClDaneWiersz DajWiersz(string t0, string t1, string t12, string t2, string t3, string t4, string t5, string t6, string t7, string t8, string t9, string t10, string t11)
+        public static ClDaneWiersz DajWiersz(string t0, string t1, string t1_2, string t2, string t3, string t4, string t5, string t6, string t7, string t8, string t9, string t10, string t11)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 }, new ClKomorka { Tekst = t8 }, new ClKomorka { Tekst = t9 }, new ClKomorka { Tekst = t10 }, new ClKomorka { Tekst = t11 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 }, new ClKomorka { Tekst = t8 }, new ClKomorka { Tekst = t9 }, new ClKomorka { Tekst = t10 }, new ClKomorka { Tekst = t11 } };
 
             return dw;
         }
@@ -508,24 +506,24 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 
             return dw;
         }
-        public static ClDaneWiersz DajWiersz(string t0, string t1, string t12, string t2, string t3, string t4, string t5, string t6, string t7, string t8, string t9)
+        public static ClDaneWiersz DajWiersz(string t0, string t1, string t1_2, string t2, string t3, string t4, string t5, string t6, string t7, string t8, string t9)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 }, new ClKomorka { Tekst = t8 }, new ClKomorka { Tekst = t9 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 }, new ClKomorka { Tekst = t8 }, new ClKomorka { Tekst = t9 } };
 
             return dw;
         }
-        public static ClDaneWiersz DajWiersz(string t0, string t1, string t12, string t2, string t3, string t4, string t5, string t6, string t7, string t8)
+        public static ClDaneWiersz DajWiersz(string t0, string t1, string t1_2, string t2, string t3, string t4, string t5, string t6, string t7, string t8)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 }, new ClKomorka { Tekst = t8 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 }, new ClKomorka { Tekst = t7 }, new ClKomorka { Tekst = t8 } };
 
             return dw;
         }
-        public static ClDaneWiersz DajWiersz(string t0, string t1, string t12, string t2, string t3, string t4, string t5, string t6)
+        public static ClDaneWiersz DajWiersz(string t0, string t1, string t1_2, string t2, string t3, string t4, string t5, string t6)
         {
             ClDaneWiersz dw = new ClDaneWiersz();
-            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t12 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 } };
+            dw.Wiersz = new[] { new ClKomorka { Tekst = t0 }, new ClKomorka { Tekst = t1, Tekst2 = t1_2 }, new ClKomorka { Tekst = t2 }, new ClKomorka { Tekst = t3 }, new ClKomorka { Tekst = t4 }, new ClKomorka { Tekst = t5 }, new ClKomorka { Tekst = t6 } };
 
             return dw;
         }
@@ -557,19 +555,19 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         }
         /// <summary>
         /// When czyRodzielPrefIndOdNazwy is true, the prefix is returned and the name goes out
-        /// through t12. That matches DajWiersz, where the second cell shows Tekst and Tekst2
-        /// separately. Otherwise both are joined with one space and t12 is empty. Example: ("1.2",
-        /// "Beam", false) returns "1.2 Beam" with t12 "". With true, it returns "1.2" with t12
-        /// "Beam".
+        /// through nazwaOsobno. That matches DajWiersz, where the second cell shows Tekst and Tekst2
+        /// separately. Otherwise both are joined with one space and nazwaOsobno is empty. Example:
+        /// ("1.2", "Beam", false) returns "1.2 Beam" with nazwaOsobno "". With true, it returns
+        /// "1.2" with nazwaOsobno "Beam".
         /// </summary>
-        public static string DajPrefikIndeksNazwa(string prefiksIndeks, string nazwa, bool czyRodzielPrefIndOdNazwy, out string t12)
+        public static string DajPrefikIndeksNazwa(string prefiksIndeks, string nazwa, bool czyRodzielPrefIndOdNazwy, out string nazwaOsobno)
         {
-            // t12 must be assigned on every path because it is an out parameter. An empty string
-            // marks "no separate name".
-            t12 = string.Empty;
+            // nazwaOsobno must be assigned on every path because it is an out parameter. An empty
+            // string marks "no separate name".
+            nazwaOsobno = string.Empty;
             if (czyRodzielPrefIndOdNazwy)
             {
-                t12 = nazwa;
+                nazwaOsobno = nazwa;
                 return prefiksIndeks;
             }
             return prefiksIndeks + " " + nazwa;
@@ -580,16 +578,16 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         /// czyRodzielPrefIndOdNazwy is ignored. Otherwise this defers to the four-argument
         /// overload.
         /// </summary>
-        public static string DajPrefikIndeksNazwa(string prefiksIndeks, string nazwa, bool czyRodzielPrefIndOdNazwy, bool czyPrefiksIndeksWNazwie, out string t12)
+        public static string DajPrefikIndeksNazwa(string prefiksIndeks, string nazwa, bool czyRodzielPrefIndOdNazwy, bool czyPrefiksIndeksWNazwie, out string nazwaOsobno)
         {
-            t12 = string.Empty;
+            nazwaOsobno = string.Empty;
 
             if (!czyPrefiksIndeksWNazwie)
             {
                 return nazwa;
             }
 
-            return DajPrefikIndeksNazwa(prefiksIndeks, nazwa, czyRodzielPrefIndOdNazwy, out t12);
+            return DajPrefikIndeksNazwa(prefiksIndeks, nazwa, czyRodzielPrefIndOdNazwy, out nazwaOsobno);
         }
 
         /// <summary>

@@ -58,13 +58,13 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         public static ClDaneWiersz[] DajPozycjeY(List<ClPozycjaDokumentMag> poz, ClPodsumowanie podsumowanie, ClUstawieniaSzablon ust)
         {
             List<ClDaneWiersz> daneWiersz = new List<ClDaneWiersz>();
-            string komentarz = string.Empty;
+            string nazwaOsobno = string.Empty;
             for (var i = 0; i < poz.Count(); i++)
             {
                 // Row numbers start at 1 and follow list order.
                 daneWiersz.Add(ClOgolneDb.DajWiersz((i + 1).ToString(), 
-                    ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out komentarz), 
-                            komentarz, poz[i].WartoscPozycjaWaluta.WartoscPozycja.Ilosc.ToString("### ### ##0.00"), poz[i].JednostkaMiary,
+                    ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno), 
+                            nazwaOsobno, poz[i].WartoscPozycjaWaluta.WartoscPozycja.Ilosc.ToString("### ### ##0.00"), poz[i].JednostkaMiary,
                             poz[i].Cena.ToString("### ### ##0.00"), poz[i].WartoscPozycjaWaluta.WartoscPozycja.WartoscNettoZeSkontem.ToString("### ### ##0.00")));
             }
 
@@ -81,7 +81,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         public static ClDaneWiersz[] DajPozycjeW(List<ClPozycjaDokumentMag> poz, ClPodsumowanie podsumowanie, ClUstawieniaSzablon ust)
         {
             List<ClDaneWiersz> daneWiersz = new List<ClDaneWiersz>();
-            string komentarz = string.Empty;
+            string nazwaOsobno = string.Empty;
 
             if (ust.CzySortWzPolka)
             {
@@ -113,8 +113,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                     // The location column falls back to the zone when the location is empty, the
                     // same key the sort uses.
                     daneWiersz.Add(ClOgolneDb.DajWierszSzablonDynamiczny((i + 1).ToString(),
-                        ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieMag, out komentarz),
-                            komentarz, poz[i].Pkwiu, string.IsNullOrEmpty(poz[i].Lokalizacja) ? poz[i].Strefa : poz[i].Lokalizacja,
+                        ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieMag, out nazwaOsobno),
+                            nazwaOsobno, poz[i].Pkwiu, string.IsNullOrEmpty(poz[i].Lokalizacja) ? poz[i].Strefa : poz[i].Lokalizacja,
                             poz[i].WartoscPozycjaWaluta.WartoscPozycja.Ilosc.ToString("### ### ##0.00")
                         , poz[i].JednostkaMiary, cenaNetto, oSvat, cenaBrutto, poz[i].WartoscPozycjaDetal.CenaDetalicznaBruttoZeSkontem.ToString("### ### ##0.00"), poz[i].Nzw,
                             poz[i].Dostawa, poz[i].ZOczekujacej, poz[i].TaryfaCelna, rysujNaglowek));
@@ -146,8 +146,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                     // The fixed layout leaves out Dostawa and TaryfaCelna, which only the dynamic
                     // layout prints.
                     daneWiersz.Add(ClOgolneDb.DajWiersz((i + 1).ToString(), 
-                    ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieMag, out komentarz), 
-                            komentarz, poz[i].Pkwiu, string.IsNullOrEmpty(poz[i].Lokalizacja) ? poz[i].Strefa : poz[i].Lokalizacja,
+                    ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieMag, out nazwaOsobno), 
+                            nazwaOsobno, poz[i].Pkwiu, string.IsNullOrEmpty(poz[i].Lokalizacja) ? poz[i].Strefa : poz[i].Lokalizacja,
                             poz[i].WartoscPozycjaWaluta.WartoscPozycja.Ilosc.ToString("### ### ##0.00")
                         , poz[i].JednostkaMiary, cenaNetto, oSvat, cenaBrutto, poz[i].WartoscPozycjaDetal.CenaDetalicznaBruttoZeSkontem.ToString("### ### ##0.00"), poz[i].Nzw, poz[i].ZOczekujacej));
                 }
@@ -168,7 +168,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         public static ClDaneWiersz[] DajPozycjeP(List<ClPozycjaDokumentMag> poz, ClPodsumowanie podsumowanie, ClUstawieniaSzablon ust, bool czyWalutaObca)
         {
             List<ClDaneWiersz> daneWiersz = new List<ClDaneWiersz>();
-            string komentarz = string.Empty;
+            string nazwaOsobno = string.Empty;
 
             if (!string.IsNullOrEmpty(ust.NaglowekRysuj))
             {
@@ -176,8 +176,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                 for (var i = 0; i < poz.Count(); i++)
                 {
                     daneWiersz.Add(ClOgolneDb.DajWierszSzablonDynamiczny((i + 1).ToString(),
-                        ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieMag, out komentarz),
-                        komentarz, poz[i].WartoscPozycjaWaluta.WartoscPozycja.OznaczenieVat, 
+                        ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieMag, out nazwaOsobno),
+                        nazwaOsobno, poz[i].WartoscPozycjaWaluta.WartoscPozycja.OznaczenieVat, 
                     czyWalutaObca ? poz[i].Cena.ToString("### ### ##0.00") : string.Empty, czyWalutaObca ? string.Empty : poz[i].Cena.ToString("### ### ##0.00")
                         , poz[i].WartoscPozycjaWaluta.WartoscPozycja.Ilosc.ToString(), poz[i].JednostkaMiary, czyWalutaObca ? poz[i].WartoscPozycjaWaluta.WartoscNettoZeSkontemPln.ToString("### ### ##0.00") : 
                         poz[i].WartoscPozycjaWaluta.WartoscPozycja.WartoscNettoZeSkontem.ToString("### ### ##0.00"), czyWalutaObca ? poz[i].WartoscPozycjaWaluta.WartoscBruttoZeSkontemPln.ToString("### ### ##0.00") : poz[i].WartoscPozycjaWaluta.WartoscPozycja.WartoscBruttoZeSkontem.ToString("### ### ##0.00"),
@@ -193,8 +193,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                 for (var i = 0; i < poz.Count(); i++)
                 {
                     daneWiersz.Add(ClOgolneDb.DajWiersz((i + 1).ToString(),
-                        ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieMag, out komentarz),
-                            komentarz, poz[i].WartoscPozycjaWaluta.WartoscPozycja.OznaczenieVat, czyWalutaObca ? poz[i].Cena.ToString("### ### ##0.00") : string.Empty, czyWalutaObca ? string.Empty : poz[i].Cena.ToString("### ### ##0.00"),
+                        ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieMag, out nazwaOsobno),
+                            nazwaOsobno, poz[i].WartoscPozycjaWaluta.WartoscPozycja.OznaczenieVat, czyWalutaObca ? poz[i].Cena.ToString("### ### ##0.00") : string.Empty, czyWalutaObca ? string.Empty : poz[i].Cena.ToString("### ### ##0.00"),
                             poz[i].WartoscPozycjaWaluta.WartoscPozycja.Ilosc.ToString(), poz[i].JednostkaMiary, czyWalutaObca ? poz[i].WartoscPozycjaWaluta.WartoscNettoZeSkontemPln.ToString("### ### ##0.00") :
                         poz[i].WartoscPozycjaWaluta.WartoscPozycja.WartoscNettoZeSkontem.ToString("### ### ##0.00"), czyWalutaObca ? poz[i].WartoscPozycjaWaluta.WartoscBruttoZeSkontemPln.ToString("### ### ##0.00") : 
                         poz[i].WartoscPozycjaWaluta.WartoscPozycja.WartoscBruttoZeSkontem.ToString("### ### ##0.00"),

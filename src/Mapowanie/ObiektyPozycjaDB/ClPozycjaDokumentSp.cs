@@ -72,10 +72,10 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 		public static ClDaneWiersz[] GetRowsWithVatBreakdown(List<ClPozycjaDokumentSp> poz, ClPodsumowanie podsumowanie, ClUstawieniaSzablon ust)
 		{
 			List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
-			// DajPrefikIndeksNazwa fills kodKreskowy through its out parameter. The call sits
-			// before kodKreskowy in the argument list and C# evaluates arguments left to right, so
-			// each row gets the barcode of its own item.
-			string kodKreskowy;
+			// DajPrefikIndeksNazwa fills nazwaOsobno through its out parameter. The call sits
+			// before nazwaOsobno in the argument list and C# evaluates arguments left to right, so
+			// each row gets the name of its own item.
+			string nazwaOsobno;
 			for (int i = 0; i < poz.Count(); i++)
 				wiersze.Add(ClOgolneDb.DajWiersz(
 					(i + 1).ToString(),
@@ -83,8 +83,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 					poz[i].Nazwa,
 					ust.CzyRodzielPrefIndOdNazwy,
 					ust.CzyPrefiksIndeksWNazwieSp,
-					out kodKreskowy),
-					kodKreskowy,
+					out nazwaOsobno),
+					nazwaOsobno,
 					poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"),
 					poz[i].JednostkaMiary,
 					poz[i].WartoscPozycja.OznaczenieVat,
@@ -104,7 +104,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 		public static ClDaneWiersz[] GetInvoiceRows(List<ClPozycjaDokumentSp> poz, ClPodsumowanie podsumowanie, ClUstawieniaSzablon ust, bool czyPodzialNaMiesiace)
 		{
 			List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
-			string kodKreskowy = string.Empty;
+			string nazwaOsobno = string.Empty;
 			// Only the first character of TypDokumentu selects the layout here: every type
 			// starting with 'F' takes the invoice branch, every type starting with '6' the
 			// proforma branch. Any other type returns an empty array rather than null. An empty
@@ -114,13 +114,13 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 			{
 				if (!string.IsNullOrEmpty(ust.NaglowekRysuj))
 				{
-					// Ltr is parsed once from the template's header definition and passed to every
-					// row, so item and summary rows print the same column set.
-					List<int> Ltr = ClOgolneDb.DajListaRysujDynamicznyNaglowek(ust.NaglowekRysuj);
+					// rysujNaglowek is parsed once from the template's header definition and passed to
+					// every row, so item and summary rows print the same column set.
+					List<int> rysujNaglowek = ClOgolneDb.DajListaRysujDynamicznyNaglowek(ust.NaglowekRysuj);
 					for (int i = 0; i < poz.Count(); i++)
 						wiersze.Add(ClOgolneDb.DajWierszSzablonDynamiczny((i + 1).ToString(),
-							ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out kodKreskowy),
-							kodKreskowy,
+							ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno),
+							nazwaOsobno,
 							poz[i].Pkwiu,
 							poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"),
 							poz[i].JednostkaMiary,
@@ -133,7 +133,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 							poz[i].RabatProcentowy.ToString("### ### ##0.00") + "%",
 							poz[i].Niezwracalny,
 							poz[i].TaryfaCelna,
-							Ltr));
+							rysujNaglowek));
 
 					// When the document is split into months, the grand total row is omitted. Each
 					// summary row then shows the tuple's own key (Item1) in place of the PKWiU
@@ -143,11 +143,11 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 						wiersze.Add(ClOgolneDb.DajWierszSzablonDynamiczny(string.Empty, string.Empty, string.Empty, podsumowanie.SumaCalkowita.Pkwiu, podsumowanie.SumaCalkowita.Ilosc.ToString("### ### ##0.00"),
 							string.Empty, string.Empty, string.Empty, podsumowanie.SumaCalkowita.WartoscNettoLubJest.ToString("### ### ##0.00"),
 							podsumowanie.SumaCalkowita.OznaczenieVat, podsumowanie.SumaCalkowita.WartoscVatLubWinnoByc.ToString("### ### ##0.00"),
-							podsumowanie.SumaCalkowita.WartoscBruttoLubKorekta.ToString("### ### ##0.00"), string.Empty, string.Empty, string.Empty, Ltr));
+							podsumowanie.SumaCalkowita.WartoscBruttoLubKorekta.ToString("### ### ##0.00"), string.Empty, string.Empty, string.Empty, rysujNaglowek));
 						foreach (Tuple<string, ClPodsumowaniePozycja> p in podsumowanie.PodsumowaniePoStawkach)
 							wiersze.Add(ClOgolneDb.DajWierszSzablonDynamiczny(string.Empty, string.Empty, string.Empty, p.Item2.Pkwiu, p.Item2.Ilosc.ToString("### ### ##0.00"),
 								string.Empty, string.Empty, string.Empty, p.Item2.WartoscNettoLubJest.ToString("### ### ##0.00"), p.Item2.OznaczenieVat,
-								p.Item2.WartoscVatLubWinnoByc.ToString("### ### ##0.00"), p.Item2.WartoscBruttoLubKorekta.ToString("### ### ##0.00"), string.Empty, string.Empty, string.Empty, Ltr));
+								p.Item2.WartoscVatLubWinnoByc.ToString("### ### ##0.00"), p.Item2.WartoscBruttoLubKorekta.ToString("### ### ##0.00"), string.Empty, string.Empty, string.Empty, rysujNaglowek));
 					}
 					else
 					{
@@ -168,15 +168,15 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 								string.Empty,
 								string.Empty,
 								string.Empty,
-								Ltr));
+								rysujNaglowek));
 					}
 				}
 				else
 				{
 					for (int i = 0; i < poz.Count(); i++)
 						wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(),
-							ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out kodKreskowy),
-							kodKreskowy,
+							ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno),
+							nazwaOsobno,
 							poz[i].Pkwiu,
 							poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"),
 							poz[i].JednostkaMiary,
@@ -210,11 +210,11 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 			{
 				if (!string.IsNullOrEmpty(ust.NaglowekRysuj))
 				{
-					List<int> Ltr = ClOgolneDb.DajListaRysujDynamicznyNaglowek(ust.NaglowekRysuj);
+					List<int> rysujNaglowek = ClOgolneDb.DajListaRysujDynamicznyNaglowek(ust.NaglowekRysuj);
 					for (int i = 0; i < poz.Count(); i++)
 						wiersze.Add(ClOgolneDb.DajWierszSzablonDynamiczny((i + 1).ToString(),
-							ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out kodKreskowy),
-							kodKreskowy,
+							ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno),
+							nazwaOsobno,
 							poz[i].Pkwiu,
 							poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"),
 							poz[i].JednostkaMiary,
@@ -222,7 +222,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 							poz[i].WartoscPozycja.CenaNettoZeSkontem.ToString("### ### ##0.00"),
 							poz[i].WartoscPozycja.WartoscNettoZeSkontem.ToString("### ### ##0.00"),
 							poz[i].WartoscPozycja.WartoscVatZeSkontem.ToString("### ### ##0.00"),
-							poz[i].WartoscPozycja.WartoscBruttoZeSkontem.ToString("### ### ##0.00"), Ltr));
+							poz[i].WartoscPozycja.WartoscBruttoZeSkontem.ToString("### ### ##0.00"), rysujNaglowek));
 					// The dynamic proforma layout has no grand total row, only per-rate rows. It
 					// also prints no VAT marking column, unlike the invoice layout.
 					foreach (Tuple<string, ClPodsumowaniePozycja> p in podsumowanie.PodsumowaniePoStawkach)
@@ -238,7 +238,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 							p.Item2.WartoscNettoLubJest.ToString("### ### ##0.00"),
 							p.Item2.WartoscVatLubWinnoByc.ToString("### ### ##0.00"),
 							p.Item2.WartoscBruttoLubKorekta.ToString("### ### ##0.00"),
-							Ltr));
+							rysujNaglowek));
 				}
 				else
 				{
@@ -248,8 +248,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 					for (int i = 0; i < poz.Count(); i++)
 						if (ust.CzyDrukujKwotaVatProf)
 							wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(),
-								ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out kodKreskowy),
-								kodKreskowy,
+								ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno),
+								nazwaOsobno,
 								poz[i].Pkwiu,
 								poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"),
 								poz[i].JednostkaMiary,
@@ -260,8 +260,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 								poz[i].WartoscPozycja.WartoscBruttoZeSkontem.ToString("### ### ##0.00")));
 						else
 							wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(),
-								ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out kodKreskowy),
-								kodKreskowy,
+								ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno),
+								nazwaOsobno,
 								poz[i].Pkwiu,
 								poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"),
 								poz[i].JednostkaMiary,
@@ -301,11 +301,11 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 		public static ClDaneWiersz[] DajPozycjeFaWalutowa(List<ClPozycjaDokumentSp> poz, ClPodsumowanie podsumowanie, ClUstawieniaSzablon ust)
 		{
 			List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
-			string kodKreskowy = string.Empty;
+			string nazwaOsobno = string.Empty;
 			for (int i = 0; i < poz.Count(); i++)
 				wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(),
-					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out kodKreskowy),
-					kodKreskowy,
+					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno),
+					nazwaOsobno,
 					poz[i].TaryfaCelna,
 					poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"),
 					poz[i].JednostkaMiary,
@@ -337,7 +337,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 			if (poz == null || poz.Count == 0)
 				return null;
 			List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
-			string kodKreskowy = string.Empty;
+			string nazwaOsobno = string.Empty;
 			for (int i = 0; i < poz.Count(); i++)
 			{
 				string col1, col2, col3, col4, col5, col6, col7, col8, col9;
@@ -376,8 +376,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 
 				wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(),
 					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, ust.TypDokumentu == "FD" ? string.IsNullOrEmpty(poz[i].NazwaDe) ? poz[i].Nazwa : poz[i].NazwaDe : poz[i].Nazwa,
-						ust.CzyRodzielPrefIndOdNazwy, true, out kodKreskowy),
-					kodKreskowy, col1, col2, col3, col4, col5, col6, col7, col8, col9));
+						ust.CzyRodzielPrefIndOdNazwy, true, out nazwaOsobno),
+					nazwaOsobno, col1, col2, col3, col4, col5, col6, col7, col8, col9));
 			}
 
 			// The summary rows must line up with the item columns of the same type. For "FF" and
@@ -444,7 +444,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 			if (poz == null || poz.Count == 0)
 				return null;
 			List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
-			string kodKreskowy = string.Empty;
+			string nazwaOsobno = string.Empty;
 			for (int i = 0; i < poz.Count(); i++)
 			{
 				string col1, col2, col3, col4, col5, col6, col7;
@@ -473,8 +473,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 				}
 
 				wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(),
-					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, true, out kodKreskowy),
-					kodKreskowy, col1, col2, col3, col4, col5, col6, col7));
+					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, true, out nazwaOsobno),
+					nazwaOsobno, col1, col2, col3, col4, col5, col6, col7));
 			}
 
 			// The "Razem" label lands in the column that holds the quantity for the matching item
@@ -506,17 +506,17 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 		public static ClDaneWiersz[] GetRowsWithDelivery(List<ClPozycjaDokumentSp> poz, ClUstawieniaSzablon ust)
 		{
 			List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
-			string kodKreskowy = string.Empty;
+			string nazwaOsobno = string.Empty;
 			for (int i = 0; i < poz.Count(); i++)
 				wiersze.Add(string.IsNullOrEmpty(poz[i].Dostawa) ? ClOgolneDb.DajWiersz((i + 1).ToString(),
-					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out kodKreskowy),
-					kodKreskowy,
+					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno),
+					nazwaOsobno,
 					poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"),
 					poz[i].JednostkaMiary,
 					poz[i].WartoscPozycja.OznaczenieVat) :
 					ClOgolneDb.DajWiersz((i + 1).ToString(),
-						ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out kodKreskowy),
-						kodKreskowy,
+						ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno),
+						nazwaOsobno,
 						poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"),
 						poz[i].JednostkaMiary,
 						poz[i].WartoscPozycja.OznaczenieVat,
@@ -532,11 +532,11 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 		public static ClDaneWiersz[] GetWarehouseRows(List<ClPozycjaDokumentSp> poz, ClPodsumowanie podsumowanie, ClUstawieniaSzablon ust)
 		{
 			List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
-			string kodKreskowy = string.Empty;
+			string nazwaOsobno = string.Empty;
 			for (int i = 0; i < poz.Count(); i++)
 				wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(),
-					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieMag, out kodKreskowy),
-					kodKreskowy,
+					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieMag, out nazwaOsobno),
+					nazwaOsobno,
 					poz[i].WartoscPozycja.Ilosc.ToString(),
 					poz[i].JednostkaMiary,
 					poz[i].Lokalizacja));
@@ -555,11 +555,11 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 			if (poz == null || poz.Count == 0)
 				return null;
 			List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
-			string kodKreskowy = string.Empty;
+			string nazwaOsobno = string.Empty;
 			for (int i = 0; i < poz.Count(); i++)
 				wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(),
-					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out kodKreskowy),
-					kodKreskowy,
+					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno),
+					nazwaOsobno,
 					poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"), poz[i].JednostkaMiary, poz[i].Cena.ToString("### ### ##0.00"),
 					poz[i].WartoscPozycja.WartoscNettoZeSkontem.ToString("### ### ##0.00")));
 
@@ -576,11 +576,11 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 		public static ClDaneWiersz[] GetRowsWithShortNameAndVat(List<ClPozycjaDokumentSp> poz, ClPodsumowanie podsumowanie, ClUstawieniaSzablon ust)
 		{
 			List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
-			string kodKreskowy = string.Empty;
+			string nazwaOsobno = string.Empty;
 			for (int i = 0; i < poz.Count(); i++)
 				wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(),
-					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out kodKreskowy),
-					kodKreskowy,
+					ClOgolneDb.DajPrefikIndeksNazwa(poz[i].Prefiks + " " + poz[i].Indeks, poz[i].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno),
+					nazwaOsobno,
 					poz[i].Skrot,
 					poz[i].Cena.ToString("### ### ##0.00"),
 					poz[i].WartoscPozycja.Ilosc.ToString("### ### ##0.00"),

@@ -25,7 +25,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         public static ClDaneWiersz[] DajPozycjeFkz(List<ClPozycjaFkz> pozFzk, ClPodsumowanie podsumowanie, string typDokumentu, out List<ClLacz> listaMerge)
         {
             List<ClDaneWiersz> daneWiersz = new List<ClDaneWiersz>();
-            string komentarz = string.Empty;
+            string nazwaOsobno = string.Empty;
             // The merge list is filled in step with the rows, so each merge entry's row index has
             // to match the row it was added for.
             listaMerge = new List<ClLacz>();
@@ -52,15 +52,15 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 
                 string etykietaJest = "Jest :";
                 string etykietaWinnoByc = "Winno być :";
-                string komentarzZdaj = " ";
-                string komentarzWDaj = " ";
+                string komentarzJest = " ";
+                string komentarzWinnoByc = " ";
 
                 if(typDokumentu == "@N")
                 {
                     etykietaJest = "Jest:";
                     etykietaWinnoByc = "Winno być:";
-                    komentarzZdaj = "There is:";
-                    komentarzWDaj = "There should be:";
+                    komentarzJest = "There is:";
+                    komentarzWinnoByc = "There should be:";
                 }
                 else if(typDokumentu == "@D")
                 {
@@ -79,8 +79,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                     // Every row of this item's group shares grupaPoz, the row number of its label
                     // row, so the group stays together.
                     grupaPoz = licznikPoz;
-                    var daneWierszGrupa = ClOgolneDb.DajWierszGrupa(licznikPoz, grupaPoz, licznikGrup.ToString(), ClOgolneDb.DajPrefikIndeksNazwa(etykietaJest, komentarzZdaj, true, true, out komentarz),
-                        komentarz, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+                    var daneWierszGrupa = ClOgolneDb.DajWierszGrupa(licznikPoz, grupaPoz, licznikGrup.ToString(), ClOgolneDb.DajPrefikIndeksNazwa(etykietaJest, komentarzJest, true, true, out nazwaOsobno),
+                        nazwaOsobno, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
                     daneWierszGrupa.Wiersz[1].Ustawienia = ClOgolneDb.UstawBold(0);
                     // Columns 0 to 11 of the label row are merged across the group's rows, the
                     // same arguments for each of the twelve columns.
@@ -103,7 +103,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                     // is empty.
                     daneWiersz.Add(ClOgolneDb.DajWierszGrupa(licznikPoz, grupaPoz, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa(pozycja.PozycjaJest.Prefiks + " " + 
                         pozycja.PozycjaJest.Indeks, typDokumentu == "@D" ? 
-                        string.IsNullOrEmpty(pozycja.PozycjaJest.NazwaDe) ? pozycja.PozycjaJest.Nazwa : pozycja.PozycjaJest.NazwaDe : pozycja.PozycjaJest.Nazwa, true, true, out komentarz), komentarz, pozycja.PozycjaJest.Pkwiu, pozycja.PozycjaJest.WartoscPozycja.Ilosc
+                        string.IsNullOrEmpty(pozycja.PozycjaJest.NazwaDe) ? pozycja.PozycjaJest.Nazwa : pozycja.PozycjaJest.NazwaDe : pozycja.PozycjaJest.Nazwa, true, true, out nazwaOsobno), nazwaOsobno, pozycja.PozycjaJest.Pkwiu, pozycja.PozycjaJest.WartoscPozycja.Ilosc
                     .ToString("### ### ##0.00"), typDokumentu == "@D" ? pozycja.PozycjaJest.JednostkaMiaryDe : pozycja.PozycjaJest.JednostkaMiary,
                     pozycja.PozycjaJest.WartoscPozycja.Skonto.ToString("### ### ##0.00"), pozycja.PozycjaJest.WartoscPozycja.CenaNettoZeSkontem.ToString("### ### ##0.00"),
                     pozycja.PozycjaJest.WartoscPozycja.WartoscNettoZeSkontem.ToString("### ### ##0.00"), pozycja.PozycjaJest.WartoscPozycja.OznaczenieVat,
@@ -111,7 +111,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 
                     licznikPoz += 1;
                     var daneWiersz2 = ClOgolneDb.DajWierszGrupa(licznikPoz, grupaPoz, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa(etykietaWinnoByc,
-                        komentarzWDaj, true, true, out komentarz), komentarz, string.Empty, string.Empty,
+                        komentarzWinnoByc, true, true, out nazwaOsobno), nazwaOsobno, string.Empty, string.Empty,
                         string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
                     daneWiersz2.Wiersz[1].Ustawienia = ClOgolneDb.UstawBold(0);
                     daneWiersz.Add(daneWiersz2);
@@ -121,7 +121,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                     // and takes only the figures from WartoscPozycjaWinnoByc.
                     daneWiersz.Add(ClOgolneDb.DajWierszGrupa(licznikPoz, grupaPoz, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa(pozycja.PozycjaJest.Prefiks + " " + 
                         pozycja.PozycjaJest.Indeks, typDokumentu == "@D" ? 
-                        string.IsNullOrEmpty(pozycja.PozycjaJest.NazwaDe) ? pozycja.PozycjaJest.Nazwa : pozycja.PozycjaJest.NazwaDe : pozycja.PozycjaJest.Nazwa, true, true, out komentarz), komentarz, pozycja.PozycjaJest.Pkwiu,
+                        string.IsNullOrEmpty(pozycja.PozycjaJest.NazwaDe) ? pozycja.PozycjaJest.Nazwa : pozycja.PozycjaJest.NazwaDe : pozycja.PozycjaJest.Nazwa, true, true, out nazwaOsobno), nazwaOsobno, pozycja.PozycjaJest.Pkwiu,
                         pozycja.WartoscPozycjaWinnoByc.Ilosc.ToString("### ### ##0.00"), typDokumentu == "@D" ? pozycja.PozycjaJest.JednostkaMiaryDe : pozycja.PozycjaJest.JednostkaMiary,
                         pozycja.WartoscPozycjaWinnoByc.Skonto.ToString("### ### ##0.00"), pozycja.WartoscPozycjaWinnoByc.CenaNettoZeSkontem.ToString("### ### ##0.00"),
                         pozycja.WartoscPozycjaWinnoByc.WartoscNettoZeSkontem.ToString("### ### ##0.00"), pozycja.WartoscPozycjaWinnoByc.OznaczenieVat,
@@ -131,7 +131,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                     // The correction row shows only quantity, net price, net value and VAT mark;
                     // discount, VAT amount and gross are left blank.
                     var daneWiersz3 = ClOgolneDb.DajWierszGrupa(licznikPoz, grupaPoz, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa((typDokumentu == "@D" ? 
-                        "Korrektur :" : "Korekta :"), " ", true, true, out komentarz), komentarz, string.Empty, pozycja.WartoscPozycjaKorekta.Ilosc.ToString("### ### ##0.00"), string.Empty, string.Empty,
+                        "Korrektur :" : "Korekta :"), " ", true, true, out nazwaOsobno), nazwaOsobno, string.Empty, pozycja.WartoscPozycjaKorekta.Ilosc.ToString("### ### ##0.00"), string.Empty, string.Empty,
                         pozycja.WartoscPozycjaKorekta.CenaNettoZeSkontem.ToString("### ### ##0.00"), pozycja.WartoscPozycjaKorekta.WartoscNettoZeSkontem.ToString("### ### ##0.00"), pozycja.WartoscPozycjaKorekta.OznaczenieVat, string.Empty, string.Empty);
                     daneWiersz3.Wiersz[1].Ustawienia = ClOgolneDb.UstawBold(0);
 

@@ -44,14 +44,14 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         public static ClDaneWiersz[] BuildInvoiceRows(List<ClPozycjaZeSkontem> poz, ClPodsumowanie podsumowanie, ClUstawieniaSzablon ust)
         {
             var towary = new List<ClDaneWiersz>();
-            string nazwaOut = string.Empty;
+            string nazwaOsobno = string.Empty;
             for (int a = 0; a < poz.Count; a++)
             {
-                // DajPrefikIndeksNazwa returns the first column and sets nazwaOut. The argument
-                // list is evaluated left to right, so nazwaOut is already set when it is read as
+                // DajPrefikIndeksNazwa returns the first column and sets nazwaOsobno. The argument
+                // list is evaluated left to right, so nazwaOsobno is already set when it is read as
                 // the third argument.
                 towary.Add(ClOgolneDb.DajWiersz((a + 1).ToString(), ClOgolneDb.DajPrefikIndeksNazwa(poz[a].Prefiks + " " + poz[a].Indeks, poz[a].Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp,
-                    out nazwaOut), nazwaOut, poz[a].Pkwiu,
+                    out nazwaOsobno), nazwaOsobno, poz[a].Pkwiu,
                 poz[a].WartoscPozycja.Ilosc.ToString("### ### ##0.00"), poz[a].JednostkaMiary, poz[a].WartoscPozycja.CenaNettoZeSkontem.ToString("### ### ##0.00"),
                 poz[a].WartoscPozycja.WartoscNettoZeSkontem.ToString("### ### ##0.00"), poz[a].WartoscPozycja.OznaczenieVat,
                 poz[a].WartoscPozycja.WartoscVatZeSkontem.ToString("### ### ##0.00"), poz[a].WartoscPozycja.WartoscBruttoZeSkontem.ToString("### ### ##0.00")));

@@ -278,7 +278,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         public static ClDaneWiersz[] DajPozycjeFkzS(List<ClPozycjaFkz> poz, ClPodsumowanie podsumowanie)
         {
             List<ClDaneWiersz> z = new List<ClDaneWiersz>();
-            string p = string.Empty;
+            string nazwaOsobno = string.Empty;
             int i =0;
 
             foreach (ClPozycjaFkz j in poz)
@@ -290,7 +290,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                     // Rows are numbered continuously across all corrections in poz, not restarting
                     // per correction, and only the brutto values of "as is", "should be" and the
                     // correction are shown side by side.
-                    z.Add(ClOgolneDb.DajWiersz(i.ToString(), ClOgolneDb.DajPrefikIndeksNazwa(x.PozycjaJest.Prefiks + " " + x.PozycjaJest.Indeks, x.PozycjaJest.Nazwa, true, true, out p), p, x.PozycjaJest.Pkwiu, x.PozycjaJest.WartoscPozycja.Ilosc.ToString("### ### ##0.00"), x.PozycjaJest.JednostkaMiary, x.PozycjaJest.WartoscPozycja.CenaNettoZeSkontem.ToString("### ### ##0.00"), x.PozycjaJest.WartoscPozycja.OznaczenieVat, x.PozycjaJest.WartoscPozycja.WartoscBruttoZeSkontem.ToString("### ### ##0.00"), x.WartoscPozycjaWinnoByc.WartoscBruttoZeSkontem.ToString("### ### ##0.00"), x.WartoscPozycjaKorekta.WartoscBruttoZeSkontem.ToString("### ### ##0.00")));
+                    z.Add(ClOgolneDb.DajWiersz(i.ToString(), ClOgolneDb.DajPrefikIndeksNazwa(x.PozycjaJest.Prefiks + " " + x.PozycjaJest.Indeks, x.PozycjaJest.Nazwa, true, true, out nazwaOsobno), nazwaOsobno, x.PozycjaJest.Pkwiu, x.PozycjaJest.WartoscPozycja.Ilosc.ToString("### ### ##0.00"), x.PozycjaJest.JednostkaMiary, x.PozycjaJest.WartoscPozycja.CenaNettoZeSkontem.ToString("### ### ##0.00"), x.PozycjaJest.WartoscPozycja.OznaczenieVat, x.PozycjaJest.WartoscPozycja.WartoscBruttoZeSkontem.ToString("### ### ##0.00"), x.WartoscPozycjaWinnoByc.WartoscBruttoZeSkontem.ToString("### ### ##0.00"), x.WartoscPozycjaKorekta.WartoscBruttoZeSkontem.ToString("### ### ##0.00")));
                 }
             }
 
@@ -347,7 +347,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         public static ClDaneWiersz[] DajPozycjeFk(List<ClPozycjaFk> poz, ClPodsumowanie podsumowanie, ClUstawieniaSzablon ust, out List<ClLacz> listaMerge)
         {
             List<ClDaneWiersz> z = new List<ClDaneWiersz>();
-            string p = string.Empty;
+            string nazwaOsobno = string.Empty;
             // Merges and bold labels are only produced when the template has a non-empty header to
             // draw; otherwise listaMerge stays null and callers must handle a null list.
             bool odwolujacyRysuj = !string.IsNullOrEmpty(ust.NaglowekRysuj);
@@ -373,7 +373,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                 // The item number shown is m + 1, counting source items, while i counts emitted
                 // rows: with two items, i reaches 8 and the second header row has i = 5, j = 5 and
                 // shows "2".
-                ClDaneWiersz d1 = ClOgolneDb.DajWierszGrupa(i, j, (m + 1).ToString(), ClOgolneDb.DajPrefikIndeksNazwa("Jest :", " ", ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out p), p, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+                ClDaneWiersz d1 = ClOgolneDb.DajWierszGrupa(i, j, (m + 1).ToString(), ClOgolneDb.DajPrefikIndeksNazwa("Jest :", " ", ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno), nazwaOsobno, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
 
                 if (odwolujacyRysuj)
                 {
@@ -404,23 +404,23 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 
                 i++;
 
-                z.Add(ClOgolneDb.DajWierszGrupa(i, j, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa(poz[m].PozycjaJest.Prefiks + " " + poz[m].PozycjaJest.Indeks, poz[m].PozycjaJest.Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out p), p, poz[m].PozycjaJest.Pkwiu, poz[m].PozycjaJest.WartoscPozycja.Ilosc.ToString("### ### ##0.00"), poz[m].PozycjaJest.JednostkaMiary, poz[m].PozycjaJest.WartoscPozycja.Skonto.ToString("### ### ##0.00"), poz[m].PozycjaJest.WartoscPozycja.CenaNettoZeSkontem.ToString("### ### ##0.00"), poz[m].PozycjaJest.WartoscPozycja.WartoscNettoZeSkontem.ToString("### ### ##0.00"), poz[m].PozycjaJest.WartoscPozycja.OznaczenieVat, poz[m].PozycjaJest.WartoscPozycja.WartoscVatZeSkontem.ToString("### ### ##0.00"), poz[m].PozycjaJest.WartoscPozycja.WartoscBruttoZeSkontem.ToString("### ### ##0.00")));
+                z.Add(ClOgolneDb.DajWierszGrupa(i, j, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa(poz[m].PozycjaJest.Prefiks + " " + poz[m].PozycjaJest.Indeks, poz[m].PozycjaJest.Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno), nazwaOsobno, poz[m].PozycjaJest.Pkwiu, poz[m].PozycjaJest.WartoscPozycja.Ilosc.ToString("### ### ##0.00"), poz[m].PozycjaJest.JednostkaMiary, poz[m].PozycjaJest.WartoscPozycja.Skonto.ToString("### ### ##0.00"), poz[m].PozycjaJest.WartoscPozycja.CenaNettoZeSkontem.ToString("### ### ##0.00"), poz[m].PozycjaJest.WartoscPozycja.WartoscNettoZeSkontem.ToString("### ### ##0.00"), poz[m].PozycjaJest.WartoscPozycja.OznaczenieVat, poz[m].PozycjaJest.WartoscPozycja.WartoscVatZeSkontem.ToString("### ### ##0.00"), poz[m].PozycjaJest.WartoscPozycja.WartoscBruttoZeSkontem.ToString("### ### ##0.00")));
 
                 i++;
 
-                ClDaneWiersz d2 = ClOgolneDb.DajWierszGrupa(i, j, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa("Winno być :", " ", ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out p), p, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+                ClDaneWiersz d2 = ClOgolneDb.DajWierszGrupa(i, j, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa("Winno być :", " ", ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno), nazwaOsobno, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
                 if (odwolujacyRysuj) d2.Wiersz[1].Ustawienia = ClOgolneDb.UstawBold(0);
                 z.Add(d2);
 
                 i++;
 
-                z.Add(ClOgolneDb.DajWierszGrupa(i, j, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa(poz[m].PozycjaJest.Prefiks + " " + poz[m].PozycjaJest.Indeks, poz[m].PozycjaJest.Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out p), p, poz[m].PozycjaJest.Pkwiu, poz[m].WartoscPozycjaWinnoByc.Ilosc.ToString("### ### ##0.00"), poz[m].PozycjaJest.JednostkaMiary, poz[m].WartoscPozycjaWinnoByc.Skonto.ToString("### ### ##0.00"), poz[m].WartoscPozycjaWinnoByc.CenaNettoZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaWinnoByc.WartoscNettoZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaWinnoByc.OznaczenieVat, poz[m].WartoscPozycjaWinnoByc.WartoscVatZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaWinnoByc.WartoscBruttoZeSkontem.ToString("### ### ##0.00")));
+                z.Add(ClOgolneDb.DajWierszGrupa(i, j, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa(poz[m].PozycjaJest.Prefiks + " " + poz[m].PozycjaJest.Indeks, poz[m].PozycjaJest.Nazwa, ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno), nazwaOsobno, poz[m].PozycjaJest.Pkwiu, poz[m].WartoscPozycjaWinnoByc.Ilosc.ToString("### ### ##0.00"), poz[m].PozycjaJest.JednostkaMiary, poz[m].WartoscPozycjaWinnoByc.Skonto.ToString("### ### ##0.00"), poz[m].WartoscPozycjaWinnoByc.CenaNettoZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaWinnoByc.WartoscNettoZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaWinnoByc.OznaczenieVat, poz[m].WartoscPozycjaWinnoByc.WartoscVatZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaWinnoByc.WartoscBruttoZeSkontem.ToString("### ### ##0.00")));
 
                 i++;
 
                 // The correction row leaves PKWiU, unit and discount empty and shows only
                 // differences in quantity, price and values.
-                ClDaneWiersz d3 = ClOgolneDb.DajWierszGrupa(i, j, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa("Korekta :", " ", ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out p), p, string.Empty, poz[m].WartoscPozycjaKorekta.Ilosc.ToString("### ### ##0.00"), string.Empty, string.Empty, poz[m].WartoscPozycjaKorekta.CenaNettoZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaKorekta.WartoscNettoZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaKorekta.OznaczenieVat, poz[m].WartoscPozycjaKorekta.WartoscVatZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaKorekta.WartoscBruttoZeSkontem.ToString("### ### ##0.00"));
+                ClDaneWiersz d3 = ClOgolneDb.DajWierszGrupa(i, j, string.Empty, ClOgolneDb.DajPrefikIndeksNazwa("Korekta :", " ", ust.CzyRodzielPrefIndOdNazwy, ust.CzyPrefiksIndeksWNazwieSp, out nazwaOsobno), nazwaOsobno, string.Empty, poz[m].WartoscPozycjaKorekta.Ilosc.ToString("### ### ##0.00"), string.Empty, string.Empty, poz[m].WartoscPozycjaKorekta.CenaNettoZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaKorekta.WartoscNettoZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaKorekta.OznaczenieVat, poz[m].WartoscPozycjaKorekta.WartoscVatZeSkontem.ToString("### ### ##0.00"), poz[m].WartoscPozycjaKorekta.WartoscBruttoZeSkontem.ToString("### ### ##0.00"));
                 if (odwolujacyRysuj)
                 {
                     d3.Wiersz[1].Ustawienia = ClOgolneDb.UstawBold(0);
