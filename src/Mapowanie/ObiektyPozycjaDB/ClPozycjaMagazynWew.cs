@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SelroTro.ClDataContract;
 
 namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 {
@@ -94,7 +95,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         /// <summary>
         /// Konstruktor.
         /// </summary>
-        public ClPozycjaMagazynWew(string strefa, string trasaKod, string kosz, string trasa, string skrot, string kontrahent, string prefiks, string indeks, decimal ilosLubIloscIlosLubIloscWydana, string nazwa, string jednostkaMiary, decimal iloscNaStanie, string lokalizacja, string numer, bool gabaryt, string uzytkownik, string zgloszonyBrak, string regal, string anulowany, string numerZamowienia)
+        public ClPozycjaMagazynWew(string strefa, string trasaKod, string kosz, string trasa, string skrot, string kontrahent, string prefiks, string indeks, decimal ilosLubIloscWydana, string nazwa, string jednostkaMiary, decimal iloscNaStanie, string lokalizacja, string numer, bool gabaryt, string uzytkownik, string zgloszonyBrak, string regal, string anulowany, string numerZamowienia)
         {
             Strefa = strefa;
             TrasaKod = trasaKod;            
@@ -104,7 +105,6 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
             Kontrahent = kontrahent;
             Prefiks = prefiks;            
             Indeks = indeks;            
-            IlosLubIloscWydana = IlosLubIloscWydana;            
             Nazwa = nazwa;
             JednostkaMiary = jednostkaMiary;            
             IloscNaStanie = iloscNaStanie;            
@@ -118,98 +118,98 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
             NumerZamowienia = numerZamowienia;
             // The quantity property takes its value here from the constructor argument. This is
             // the value every row builder prints.
-            IlosLubIloscWydana = ilosLubIloscIlosLubIloscWydana;
+            IlosLubIloscWydana = ilosLubIloscWydana;
         }
         /// <summary>
         /// Metoda zwraca tablice obiektow ClDaneWiersz
         /// </summary>
         /// <param name="poz">Lista obiektow ClPozycjaMagazynWew.</param>
-        public static SelroTro.ClDataContract.ClDaneWiersz[] GetRowsWithBulkSection(List<ClPozycjaMagazynWew> poz)
+        public static ClDaneWiersz[] GetRowsWithBulkSection(List<ClPozycjaMagazynWew> poz)
         {
-            List<SelroTro.ClDataContract.ClDaneWiersz> l = new List<SelroTro.ClDataContract.ClDaneWiersz>();
-            // The k counter numbers the rows. The g flag records that the bulky section header has
-            // been written, so the header appears at most once per list.
-            Boolean g = false; int k = 0;
+            List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
+            // The lp counter numbers the rows. The czyNaglowekGabaryt flag records that the bulky
+            // section header has been written, so the header appears at most once per list.
+            Boolean czyNaglowekGabaryt = false; int lp = 0;
             foreach (ClPozycjaMagazynWew p in poz)
             {
-                k++;
-                if (!g && p.Gabaryt)
+                lp++;
+                if (!czyNaglowekGabaryt && p.Gabaryt)
                 {
                     // At the first bulky item the numbering restarts at 1, after a blank row and
                     // the TOWAR GABARYTOWY header. The split is only clean if the caller orders
                     // the list with all bulky items last. A non-bulky item after the first bulky
                     // one continues the bulky numbering. Example: three normal items, then two
                     // bulky ones, give rows 1, 2, 3, blank, header, 1, 2.
-                    k = 1; g = true;
-                    l.Add(ClOgolneDb.DajWiersz(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty));
-                    l.Add(ClOgolneDb.DajWiersz(string.Empty, string.Empty, string.Empty, @"TOWAR GABARYTOWY", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty));
+                    lp = 1; czyNaglowekGabaryt = true;
+                    wiersze.Add(ClOgolneDb.DajWiersz(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty));
+                    wiersze.Add(ClOgolneDb.DajWiersz(string.Empty, string.Empty, string.Empty, @"TOWAR GABARYTOWY", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty));
                 }
                 // The last column is the basket with the zone appended, unless the basket is empty
                 // or "0". Example: Kosz "12" and Strefa "A" give "12A", while Kosz "0" gives just
                 // "0". The decimal quantity is formatted with the current culture and keeps its
                 // scale, so 2.50 prints as "2.50".
-                l.Add(ClOgolneDb.DajWiersz((k).ToString(), p.Prefiks, string.Empty, p.Indeks, p.IlosLubIloscWydana.ToString(), p.JednostkaMiary, p.Nazwa, p.Numer, p.Kosz + ((!string.IsNullOrEmpty(p.Kosz)) && (p.Kosz != "0") ? p.Strefa : string.Empty)));                            
+                wiersze.Add(ClOgolneDb.DajWiersz(lp.ToString(), p.Prefiks, string.Empty, p.Indeks, p.IlosLubIloscWydana.ToString(), p.JednostkaMiary, p.Nazwa, p.Numer, p.Kosz + ((!string.IsNullOrEmpty(p.Kosz)) && (p.Kosz != "0") ? p.Strefa : string.Empty)));                            
 
             }
-            return l.ToArray();
+            return wiersze.ToArray();
         }
         /// <summary>
         /// Metoda zwraca tablice obiektow ClDaneWiersz
         /// </summary>
         /// <param name="poz">Lista obiektow ClPozycjaMagazynWew.</param>
-        public static SelroTro.ClDataContract.ClDaneWiersz[] GetRowsWithStock(List<ClPozycjaMagazynWew> poz)
+        public static ClDaneWiersz[] GetRowsWithStock(List<ClPozycjaMagazynWew> poz)
         {
-            List<SelroTro.ClDataContract.ClDaneWiersz> l = new List<SelroTro.ClDataContract.ClDaneWiersz>();
+            List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
             // Rows are numbered 1-based from the list position. An empty list yields an empty
             // array.
             for (int i = 0; i < poz.Count(); i++) 
             {
-                l.Add(ClOgolneDb.DajWiersz((i+1).ToString(), poz[i].Prefiks, string.Empty, poz[i].Indeks, poz[i].IlosLubIloscWydana.ToString(), poz[i].JednostkaMiary, poz[i].Nazwa, poz[i].Lokalizacja, poz[i].IloscNaStanie.ToString(), string.Empty));
+                wiersze.Add(ClOgolneDb.DajWiersz((i+1).ToString(), poz[i].Prefiks, string.Empty, poz[i].Indeks, poz[i].IlosLubIloscWydana.ToString(), poz[i].JednostkaMiary, poz[i].Nazwa, poz[i].Lokalizacja, poz[i].IloscNaStanie.ToString(), string.Empty));
             }
-            return l.ToArray();
+            return wiersze.ToArray();
         }
         /// <summary>
         /// Metoda zwraca tablice obiektow ClDaneWiersz
         /// </summary>
         /// <param name="poz">Lista obiektow ClPozycjaMagazynWew.</param>
-        public static SelroTro.ClDataContract.ClDaneWiersz[] GetRowsWithOrderNumber(List<ClPozycjaMagazynWew> poz)
+        public static ClDaneWiersz[] GetRowsWithOrderNumber(List<ClPozycjaMagazynWew> poz)
         {
-            List<SelroTro.ClDataContract.ClDaneWiersz> l = new List<SelroTro.ClDataContract.ClDaneWiersz>();
+            List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
             for (int i = 0; i < poz.Count(); i++)
             {
                 // This layout has no unit of measure column. The customer order number takes the
                 // place that Numer holds in the other layouts.
-                l.Add(ClOgolneDb.DajWiersz((i+1).ToString(), poz[i].Prefiks, string.Empty, poz[i].Indeks, poz[i].IlosLubIloscWydana.ToString(), poz[i].Nazwa, poz[i].NumerZamowienia));
+                wiersze.Add(ClOgolneDb.DajWiersz((i+1).ToString(), poz[i].Prefiks, string.Empty, poz[i].Indeks, poz[i].IlosLubIloscWydana.ToString(), poz[i].Nazwa, poz[i].NumerZamowienia));
             }
-            return l.ToArray();
+            return wiersze.ToArray();
         }        
         /// <summary>
         /// Metoda zwraca tablice obiektow ClDaneWiersz
         /// </summary>
         /// <param name="poz">Lista obiektow ClPozycjaMagazynWew.</param>
-        public static SelroTro.ClDataContract.ClDaneWiersz[] GetRowsWithStockAndLocation(List<ClPozycjaMagazynWew> poz)
+        public static ClDaneWiersz[] GetRowsWithStockAndLocation(List<ClPozycjaMagazynWew> poz)
         {
-            List<SelroTro.ClDataContract.ClDaneWiersz> l = new List<SelroTro.ClDataContract.ClDaneWiersz>();
+            List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
             for (int i = 0; i < poz.Count(); i++)
             {
-                l.Add(ClOgolneDb.DajWiersz((i + 1).ToString(), poz[i].Prefiks, string.Empty, poz[i].Indeks, poz[i].IlosLubIloscWydana.ToString(), poz[i].Nazwa, poz[i].Numer, poz[i].IloscNaStanie.ToString(), poz[i].Lokalizacja));
+                wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(), poz[i].Prefiks, string.Empty, poz[i].Indeks, poz[i].IlosLubIloscWydana.ToString(), poz[i].Nazwa, poz[i].Numer, poz[i].IloscNaStanie.ToString(), poz[i].Lokalizacja));
             }
-            return l.ToArray();
+            return wiersze.ToArray();
         }
         /// <summary>
         /// Metoda zwraca tablice obiektow ClDaneWiersz
         /// </summary>
         /// <param name="poz">Lista obiektow ClPozycjaMagazynWew.</param>
-        public static SelroTro.ClDataContract.ClDaneWiersz[] GetDetailedRows(List<ClPozycjaMagazynWew> poz)
+        public static ClDaneWiersz[] GetDetailedRows(List<ClPozycjaMagazynWew> poz)
         {
-            List<SelroTro.ClDataContract.ClDaneWiersz> l = new List<SelroTro.ClDataContract.ClDaneWiersz>();
+            List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
             for (int i = 0; i < poz.Count(); i++)
             {
                 // This is the widest layout. It adds zone, rack, cancellation mark, user and
                 // reported shortage to the stock and location columns.
-                l.Add(ClOgolneDb.DajWiersz((i + 1).ToString(), poz[i].Prefiks, string.Empty, poz[i].Indeks, poz[i].IlosLubIloscWydana.ToString(), poz[i].Nazwa, poz[i].Numer, poz[i].Strefa, poz[i].Regal, poz[i].Anulowany, poz[i].IloscNaStanie.ToString(), poz[i].Lokalizacja, poz[i].Uzytkownik, poz[i].ZgloszonyBrak));
+                wiersze.Add(ClOgolneDb.DajWiersz((i + 1).ToString(), poz[i].Prefiks, string.Empty, poz[i].Indeks, poz[i].IlosLubIloscWydana.ToString(), poz[i].Nazwa, poz[i].Numer, poz[i].Strefa, poz[i].Regal, poz[i].Anulowany, poz[i].IloscNaStanie.ToString(), poz[i].Lokalizacja, poz[i].Uzytkownik, poz[i].ZgloszonyBrak));
             }
-            return l.ToArray();
+            return wiersze.ToArray();
         }        
         /// <summary>
         /// Metoda zwraca wynik warunku.
@@ -226,33 +226,33 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         /// Metoda zwraca tablice obiektow ClDaneWiersz
         /// </summary>
         /// <param name="poz">Lista obiektow ClPozycjaMagazynWew.</param>
-        public static SelroTro.ClDataContract.ClDaneWiersz[] GetRowsGroupedByShortcut(List<ClPozycjaMagazynWew> poz)
+        public static ClDaneWiersz[] GetRowsGroupedByShortcut(List<ClPozycjaMagazynWew> poz)
         {
-            List<SelroTro.ClDataContract.ClDaneWiersz> l = new List<SelroTro.ClDataContract.ClDaneWiersz>();
+            List<ClDaneWiersz> wiersze = new List<ClDaneWiersz>();
             // Grouping compares each item only with the previous one, so the list must be sorted
             // by Skrot. Otherwise the same customer gets several header rows. Because the start
             // value is an empty string, a leading item with an empty Skrot gets no header row and
             // falls into the else branch. A null Skrot differs from the empty string and does open
             // a group.
-            string skrot0 = string.Empty;
+            string poprzedniSkrot = string.Empty;
             foreach (ClPozycjaMagazynWew p in poz)
             {
-                if (p.Skrot != skrot0)
+                if (p.Skrot != poprzedniSkrot)
                 {
-                    skrot0 = p.Skrot;
+                    poprzedniSkrot = p.Skrot;
                     // The group header row carries the basket-plus-zone label, built the same way
                     // as in GetRowsWithBulkSection, and the Skrot.
-                    l.Add(ClOgolneDb.DajWiersz(p.Kosz + ((!string.IsNullOrEmpty(p.Kosz)) && (p.Kosz != "0") ? p.Strefa : string.Empty), p.Skrot, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty));
+                    wiersze.Add(ClOgolneDb.DajWiersz(p.Kosz + ((!string.IsNullOrEmpty(p.Kosz)) && (p.Kosz != "0") ? p.Strefa : string.Empty), p.Skrot, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty));
                     // Only the first item of a group shows TrasaKod. The following items of the
                     // group leave that column empty.
-                    l.Add(ClOgolneDb.DajWiersz(string.Empty, p.TrasaKod, string.Empty, p.Prefiks, p.Indeks, p.IlosLubIloscWydana.ToString(), p.JednostkaMiary, p.Lokalizacja, p.Nazwa, p.IloscNaStanie.ToString()));
+                    wiersze.Add(ClOgolneDb.DajWiersz(string.Empty, p.TrasaKod, string.Empty, p.Prefiks, p.Indeks, p.IlosLubIloscWydana.ToString(), p.JednostkaMiary, p.Lokalizacja, p.Nazwa, p.IloscNaStanie.ToString()));
                 }
                 else
                 {
-                    l.Add(ClOgolneDb.DajWiersz(string.Empty, string.Empty, string.Empty, p.Prefiks, p.Indeks, p.IlosLubIloscWydana.ToString(), p.JednostkaMiary, p.Lokalizacja, p.Nazwa, p.IloscNaStanie.ToString()));
+                    wiersze.Add(ClOgolneDb.DajWiersz(string.Empty, string.Empty, string.Empty, p.Prefiks, p.Indeks, p.IlosLubIloscWydana.ToString(), p.JednostkaMiary, p.Lokalizacja, p.Nazwa, p.IloscNaStanie.ToString()));
                 }
             }
-            return l.ToArray();
+            return wiersze.ToArray();
         }
     }
 }
