@@ -47,10 +47,9 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         /// </summary>
         public static ClDaneWiersz[] DajPozycjeS5(List<ClPozycjaLpRyn> poz, out List<ClLacz> listaMerge)
         {
-            var doZaplaty = 0M;
             // Per-recipient totals and the grand total are computed first so that the header row
             // can show the recipient sum before its document rows.
-            var kontrIdSluZap = ZwrocDoZaplatyKontrId(poz, out doZaplaty);
+            var kontrIdSluZap = ZwrocDoZaplatyKontrId(poz, out var doZaplaty);
 
             var listaWiersze = new List<ClDaneWiersz>();
             // Starts at 1 and advances once for each row added; grupaIlosc holds the number of the
@@ -113,9 +112,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         /// </summary>
         private static Dictionary<int, decimal> ZwrocDoZaplatyKontrId(List<ClPozycjaLpRyn> lista, out decimal sumaCalkowita)
         {
-            var ret = new Dictionary<int, decimal>();
-            sumaCalkowita = 0M;
-            ret = (from p in lista
+            var ret = (from p in lista
                    group p by p.KontrId into t
                    select new { kontrId = t.Key, doZaplaty = t.Sum(p=>p.DoZaplaty) }).ToDictionary(g => g.kontrId, g => g.doZaplaty);
 

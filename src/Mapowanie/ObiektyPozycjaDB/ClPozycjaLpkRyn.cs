@@ -35,12 +35,10 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         public static ClDaneWiersz[] BuildPaymentCorrectionRows(List<ClPozycjaLpkRyn> poz, out List<ClLacz> listaMerge)
         {
             var towary = new List<ClDaneWiersz>();
-            decimal przed, po;
-            przed = po = default(decimal);
             // The grand totals po and przed are the sums over all customers, which equal the sums
             // over all items.
-            var slownik = ZwrocDoZaplatyKontrIdKorekta(poz, out po);
-            var slownik1 = ZwrocDoZaplatyPrzedKontrIdKorekta(poz, out przed);
+            var slownikPo = ZwrocDoZaplatyKontrIdKorekta(poz, out var po);
+            var slownikPrzed = ZwrocDoZaplatyPrzedKontrIdKorekta(poz, out var przed);
             int ile = 0;
             var listaKontrahentow = new List<int>();
             listaMerge = new List<ClLacz>();
@@ -52,8 +50,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                     listaKontrahentow.Add(row.KontrId);
                     // Each dictionary holds every KontrId in poz because it is built from the same
                     // list, so these lookups cannot miss.
-                    var razemKontr = ClOgolneDb.DajWiersz(string.Empty, row.Skrot, string.Empty, string.Empty, slownik1[row.KontrId].ToString("### ### ##0.00"), slownik[row.KontrId].ToString("### ### ##0.00"),
-                    (slownik[row.KontrId] - slownik1[row.KontrId]).ToString("### ### ##0.00"));
+                    var razemKontr = ClOgolneDb.DajWiersz(string.Empty, row.Skrot, string.Empty, string.Empty, slownikPrzed[row.KontrId].ToString("### ### ##0.00"), slownikPo[row.KontrId].ToString("### ### ##0.00"),
+                    (slownikPo[row.KontrId] - slownikPrzed[row.KontrId]).ToString("### ### ##0.00"));
                     razemKontr.Wiersz[1].Ustawienia = ClOgolneDb.UstawBold(0);
                     towary.Add(razemKontr);
                 }
@@ -77,12 +75,9 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         /// </summary>
         public static Dictionary<int, decimal> ZwrocDoZaplatyKontrIdKorekta(List<ClPozycjaLpkRyn> lista, out decimal sumaCalkowita)
         {
-            Dictionary<int, decimal> dict = null;
-            sumaCalkowita = default(decimal);
             // Throws if lista is null. An empty list gives an empty dictionary and a total of 0.
-            dict = lista.Select(p => new { p, k = new { kontrId = p.KontrId } })
-                .GroupBy(c => c.k, c => c.p)
-                .Select(t => new { kontrId = t.Key.kontrId, doZaplaty = t.Sum(p => p.DoZaplatyPo) })
+            var dict = lista.GroupBy(p => p.KontrId)
+                .Select(t => new { kontrId = t.Key, doZaplaty = t.Sum(p => p.DoZaplatyPo) })
                 .ToDictionary(g => g.kontrId, g => g.doZaplaty);
 
             sumaCalkowita = dict.Sum(g => g.Value);
@@ -94,11 +89,8 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         /// </summary>
         public static Dictionary<int, decimal> ZwrocDoZaplatyPrzedKontrIdKorekta(List<ClPozycjaLpkRyn> lista, out decimal sumaCalkowita)
         {
-            Dictionary<int, decimal> dict = null;
-            sumaCalkowita = default(decimal);
-            dict = lista.Select(p => new { p, k = new { kontrId = p.KontrId } })
-                .GroupBy(c => c.k, c => c.p)
-                .Select(t => new { kontrId = t.Key.kontrId, doZaplatyPrzed = t.Sum(p => p.DoZaplatyPrzed) })
+            var dict = lista.GroupBy(p => p.KontrId)
+                .Select(t => new { kontrId = t.Key, doZaplatyPrzed = t.Sum(p => p.DoZaplatyPrzed) })
                 .ToDictionary(g => g.kontrId, g => g.doZaplatyPrzed);
 
             sumaCalkowita = dict.Sum(g => g.Value);

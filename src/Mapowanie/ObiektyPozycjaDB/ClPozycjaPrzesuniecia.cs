@@ -20,7 +20,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
             Nazwa = nazwa;
             Ilosc = ilosc;
             // Only rodzaj 'V' marks a source item; every other character makes a target item.
-            PozycjaZrodlowa = rodzaj == 'V' ? true : false;
+            PozycjaZrodlowa = rodzaj == 'V';
         }
 
         /// <summary>

@@ -34,10 +34,9 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
         public static ClDaneWiersz[] BuildReportRows(List<ClPozycjaRaportowa> poz,ClUstawieniaSzablon ust, out decimal sumaPrzychod, out decimal sumaRozchod, out List<ClLacz> listaMerge)
         {
             List<ClDaneWiersz> lista = new List<ClDaneWiersz>();
-            var dane = "-";
-            var dane1 = "-";
+            var przychod = "-";
+            var rozchod = "-";
             List<int> dokumentyId = new List<int>();
-            string p = string.Empty;
             sumaPrzychod = default(decimal);
             sumaRozchod = default(decimal);
 
@@ -51,18 +50,18 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
                 {
                     // With this format 1234567.5 prints as "1 234 567.50", and zero prints as
                     // "0.00".
-                    dane = poz[a].Wartosc.ToString("### ### ##0.00");
-                    dane1 = "-";
+                    przychod = poz[a].Wartosc.ToString("### ### ##0.00");
+                    rozchod = "-";
                 }
                 else if (poz[a].Rodzaj == 'W')
                 {
-                    dane = "-";
-                    dane1 = poz[a].Wartosc.ToString("### ### ##0.00");
+                    przychod = "-";
+                    rozchod = poz[a].Wartosc.ToString("### ### ##0.00");
                 }
                 else
                 {
-                    dane = "-";
-                    dane1 = "-";
+                    przychod = "-";
+                    rozchod = "-";
                 }
                 if (dokumentyId.Contains(poz[a].DokId) == false)
                 {
@@ -78,7 +77,7 @@ namespace SelroTro.ClSwDb.Mapowanie.ObiektyPozycjaDB
 
                     // The row number comes from ile, not from a, so numbering stays consecutive
                     // when duplicate DokId entries are skipped.
-                    lista.Add(ClOgolneDb.DajWiersz((ile + 1).ToString(), poz[a].DataWystawienia.ToString(), p, poz[a].Numer, poz[a].Skrot, poz[a].Opis, dane, dane1));
+                    lista.Add(ClOgolneDb.DajWiersz((ile + 1).ToString(), poz[a].DataWystawienia.ToString(), string.Empty, poz[a].Numer, poz[a].Skrot, poz[a].Opis, przychod, rozchod));
                     ile++;
                 }
             }
