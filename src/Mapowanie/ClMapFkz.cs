@@ -79,7 +79,7 @@ namespace SelroTro.ClSwDb.Mapowanie
         /// <param name="podsumCalkVat">Podsumowanie wszystkich wartości VAT wydruku.</param>
         /// <param name="podsumCalkNetto">Podsumowanie wszystkich wartości Netto wydruku.</param>
         /// <param name="dataWystawieniaDlaFkzs">Data wystawienia faktury.</param>
-        public ClMapFkz(ClDaneDokumentSp dok, string orygKopia, string typDokumentu, System.Collections.Generic.List<string> nrKorekty, decimal podsumCalkVat, decimal podsumCalkNetto, System.DateTime dataWystawieniaDlaFkzs)
+        public ClMapFkz(ClDaneDokumentSp dok, string orygKopia, string typDokumentu, List<string> nrKorekty, decimal podsumCalkVat, decimal podsumCalkNetto, System.DateTime dataWystawieniaDlaFkzs)
         {
             this.DataWystawienia = dok.DataWystawienia.ToString("yyyy-MM-dd");
             this.Numer = dok.Numer;

@@ -194,13 +194,13 @@ namespace SelroTro.ClSwDb.Mapowanie
             this.AdresNabywcy = naglowek.DaneNabywcy.AdresNabywcy;
             this.NipNabywcy = naglowek.DaneNabywcy.FNip;
             // When the issuer is hidden, a dotted line is printed for a handwritten signature.
-            this.Wystawil = czyWystawil == true ? naglowek.Wystawil : ".......................";
+            this.Wystawil = czyWystawil ? naglowek.Wystawil : ".......................";
             this.Skrot = naglowek.Skrot;
             this.Fiks = naglowek.Fiks;
             this.DataWprowadzenia = naglowek.DataWprowadzenia.ToString("yyyy-MM-dd");
             // With the time option on, the full date and time are printed in the culture's default
             // format. Otherwise only the date is printed, as yyyy-MM-dd.
-            this.DataWydania = czyDrukujGodzinaWz == true ? naglowek.DataWprowadzenia.ToString() : naglowek.DataWprowadzenia.ToString("yyyy-MM-dd");
+            this.DataWydania = czyDrukujGodzinaWz ? naglowek.DataWprowadzenia.ToString() : naglowek.DataWprowadzenia.ToString("yyyy-MM-dd");
             // Numer_WZ carries the document number despite the property's name.
             this.NumerNrFaktDostawcy = naglowek.Numer;
             this.NrMagazynu = naglowek.NrMagazynu;
@@ -209,7 +209,7 @@ namespace SelroTro.ClSwDb.Mapowanie
             this.TrasaKod = string.Empty;
             this.TrasaNazwaPola = string.Empty;
 
-            if (czyTrasa == true)
+            if (czyTrasa)
             {
                 this.TrasaNazwaPola = "Trasa :";
                 this.TrasaKod = naglowek.TrasaKod;
@@ -228,7 +228,7 @@ namespace SelroTro.ClSwDb.Mapowanie
                 this.KodKreskowy = naglowek.KodKreskowyMag;
             }
 
-            if (czyLogo == true)
+            if (czyLogo)
             {
                 this.Logo = "Logo.jpg";
             }
@@ -253,7 +253,7 @@ namespace SelroTro.ClSwDb.Mapowanie
 
             // Both the print flag and a non-null delivery address are required. Without the null
             // check, a missing address would throw when AdresNabywcy is read.
-            if (adresDostawyNaWz == true && naglowek.AdresDostawy != null)
+            if (adresDostawyNaWz && naglowek.AdresDostawy != null)
             {
                 this.AdresDostawy = "ADRES DOSTAWY:";
                 this.AdresDostawyVal = naglowek.AdresDostawy.AdresNabywcy;

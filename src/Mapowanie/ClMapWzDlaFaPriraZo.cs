@@ -23,7 +23,7 @@ namespace SelroTro.ClSwDb.Mapowanie
         {
             // The text comes from the service for this document id, prefixed with a label.
             string opis = "Zlecenia: " + sv.PobierzWzkiDlaEFaktury(dokId);
-            this.WzDlaFa = opis.ToString();
+            this.WzDlaFa = opis;
         }
     }
 }
