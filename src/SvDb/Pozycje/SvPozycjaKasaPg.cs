@@ -30,14 +30,14 @@ public class SvPozycjaKasaPg : SvPozycjaKasaBase
             pgSqlCommand.Parameters.AddWithValue("dok_id", dokId);
             using (PgSqlDataReader dataReader = pgSqlCommand.ExecuteReader())
             {
-                int ordinal = dataReader.GetOrdinal("opis");
-                int ordinal2 = dataReader.GetOrdinal("wartosc");
+                int ordinalOpis = dataReader.GetOrdinal("opis");
+                int ordinalWartosc = dataReader.GetOrdinal("wartosc");
                 while (dataReader.Read())
                 {
-                    string val = dataReader.GetValue(ordinal).ToString();
-                    decimal val2 = dataReader.GetDecimal(ordinal2);
-                    razem += val2;
-                    list.Add(new ClPozycjaKasa(val, val2));
+                    string opis = dataReader.GetValue(ordinalOpis).ToString();
+                    decimal wartosc = dataReader.GetDecimal(ordinalWartosc);
+                    razem += wartosc;
+                    list.Add(new ClPozycjaKasa(opis, wartosc));
                 }
             }
         }
@@ -63,27 +63,27 @@ public class SvPozycjaKasaPg : SvPozycjaKasaBase
             pgSqlCommand.Parameters.Add(":RAP_ID", rapId);
             using (PgSqlDataReader dataReader = pgSqlCommand.ExecuteReader())
             {
-                int ordinal = dataReader.GetOrdinal("DOK_ID");
-                int ordinal2 = dataReader.GetOrdinal("DATA_WYSTAWIENIA");
-                int ordinal3 = dataReader.GetOrdinal("RODZAJ");
-                int ordinal4 = dataReader.GetOrdinal("wartosc");
-                int ordinal5 = dataReader.GetOrdinal("NUMER");
-                int ordinal6 = dataReader.GetOrdinal("SKROT");
-                int ordinal7 = dataReader.GetOrdinal("opis");
+                int ordinalDokId = dataReader.GetOrdinal("DOK_ID");
+                int ordinalDataWystawienia = dataReader.GetOrdinal("DATA_WYSTAWIENIA");
+                int ordinalRodzaj = dataReader.GetOrdinal("RODZAJ");
+                int ordinalWartosc = dataReader.GetOrdinal("wartosc");
+                int ordinalNumer = dataReader.GetOrdinal("NUMER");
+                int ordinalSkrot = dataReader.GetOrdinal("SKROT");
+                int ordinalOpis = dataReader.GetOrdinal("opis");
                 while (dataReader.Read())
                 {
                     // DOK_ID and DATA_WYSTAWIENIA are read with typed getters, so a null in either
                     // column throws and the whole call ends with null.
-                    int num = dataReader.GetInt(ordinal);
-                    DateTime dateTime = dataReader.GetDateTime(ordinal2);
+                    int dokId = dataReader.GetInt(ordinalDokId);
+                    DateTime dataWystawienia = dataReader.GetDateTime(ordinalDataWystawienia);
                     // Only the first character of RODZAJ is kept. An empty value throws, which
                     // also makes the whole call return null.
-                    char ch = dataReader.GetValue(ordinal3).ToString()[0];
-                    decimal val1 = dataReader.GetDecimal(ordinal4);
-                    string val2 = dataReader.GetValue(ordinal5).ToString();
-                    string val3 = dataReader.GetValue(ordinal6).ToString();
-                    string val4 = dataReader.GetValue(ordinal7).ToString();
-                    list.Add(new ClPozycjaRaportowa(dateTime, val2, val3, val4, val1, ch, num));
+                    char rodzaj = dataReader.GetValue(ordinalRodzaj).ToString()[0];
+                    decimal wartosc = dataReader.GetDecimal(ordinalWartosc);
+                    string numer = dataReader.GetValue(ordinalNumer).ToString();
+                    string skrot = dataReader.GetValue(ordinalSkrot).ToString();
+                    string opis = dataReader.GetValue(ordinalOpis).ToString();
+                    list.Add(new ClPozycjaRaportowa(dataWystawienia, numer, skrot, opis, wartosc, rodzaj, dokId));
                 }
             }
         }

@@ -35,37 +35,37 @@ public class SvPozycjaTaxFreePg : SvPozycjaTaxFreeBase
             {
                 // Ordinals are looked up once by column alias, so renaming an alias in the query
                 // breaks this at run time.
-                int ordinal = dataReader.GetOrdinal("nazwa");
-                int ordinal2 = dataReader.GetOrdinal("pkwiu");
-                int ordinal3 = dataReader.GetOrdinal("jednostka_miary");
-                int ordinal4 = dataReader.GetOrdinal("ilosc");
-                int ordinal5 = dataReader.GetOrdinal("cena");
-                int ordinal6 = dataReader.GetOrdinal("wartosc_netto");
-                int ordinal7 = dataReader.GetOrdinal("vat");
-                int ordinal8 = dataReader.GetOrdinal("wartosc_vat");
-                int ordinal9 = dataReader.GetOrdinal("wartosc_brutto");
+                int ordinalNazwa = dataReader.GetOrdinal("nazwa");
+                int ordinalPkwiu = dataReader.GetOrdinal("pkwiu");
+                int ordinalJednostkaMiary = dataReader.GetOrdinal("jednostka_miary");
+                int ordinalIlosc = dataReader.GetOrdinal("ilosc");
+                int ordinalCena = dataReader.GetOrdinal("cena");
+                int ordinalWartoscNetto = dataReader.GetOrdinal("wartosc_netto");
+                int ordinalVat = dataReader.GetOrdinal("vat");
+                int ordinalWartoscVat = dataReader.GetOrdinal("wartosc_vat");
+                int ordinalWartoscBrutto = dataReader.GetOrdinal("wartosc_brutto");
                 // The line number is the 1-based position in the poz_id order, not the poz_id
                 // itself.
-                int num = 0;
+                int lp = 0;
                 while (dataReader.Read())
                 {
-                    ++num;
-                    string val1 = dataReader.GetValue(ordinal).ToString();
-                    string val2 = dataReader.GetValue(ordinal2).ToString();
-                    string val3 = dataReader.GetValue(ordinal3).ToString();
-                    decimal val4 = dataReader.GetDecimal(ordinal4);
-                    decimal val5 = dataReader.GetDecimal(ordinal5);
-                    decimal val6 = dataReader.GetDecimal(ordinal6);
+                    ++lp;
+                    string nazwa = dataReader.GetValue(ordinalNazwa).ToString();
+                    string pkwiu = dataReader.GetValue(ordinalPkwiu).ToString();
+                    string jednostkaMiary = dataReader.GetValue(ordinalJednostkaMiary).ToString();
+                    decimal ilosc = dataReader.GetDecimal(ordinalIlosc);
+                    decimal cena = dataReader.GetDecimal(ordinalCena);
+                    decimal wartoscNetto = dataReader.GetDecimal(ordinalWartoscNetto);
                     // The VAT rate is passed on as text, which keeps non-numeric rate labels
                     // intact.
-                    string val7 = dataReader.GetValue(ordinal7).ToString();
-                    decimal num2 = dataReader.GetDecimal(ordinal8);
+                    string vat = dataReader.GetValue(ordinalVat).ToString();
+                    decimal wartoscVat = dataReader.GetDecimal(ordinalWartoscVat);
                     // The sums grow in the same pass that builds the list, so they always match
                     // the lines added so far.
-                    sumaVat += num2;
-                    decimal val8 = dataReader.GetDecimal(ordinal9);
-                    sumaBrutto += val8;
-                    list.Add(new ClPozycjaTaxFree(num.ToString(), val1, val2, val3, val4, val5, val6, val7, num2, val8));
+                    sumaVat += wartoscVat;
+                    decimal wartoscBrutto = dataReader.GetDecimal(ordinalWartoscBrutto);
+                    sumaBrutto += wartoscBrutto;
+                    list.Add(new ClPozycjaTaxFree(lp.ToString(), nazwa, pkwiu, jednostkaMiary, ilosc, cena, wartoscNetto, vat, wartoscVat, wartoscBrutto));
                 }
             }
         }
