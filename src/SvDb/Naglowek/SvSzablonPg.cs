@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SelroTro.ClDataContract;
 using SelroTro.ClSwDb.Mapowanie.ObiektyDB;
+using Devart.Data.PostgreSql;
 namespace SelroTro.ClSwDb.SvDb.Naglowek
 {
 	/// <summary>
@@ -16,12 +17,12 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 		/// With a version, Query1 filters by the "wersja" parameter; with null or empty, Query2
 		/// runs without parameters. Returns null, not an empty array, when the read fails.
 		/// </summary>
-		public override SelroTro.ClDataContract.ClSlownikSzablon[] ZwrocSzablony(string wersja)
+		public override ClSlownikSzablon[] ZwrocSzablony(string wersja)
 		{
 			List<ClSlownikSzablon> list = new List<ClSlownikSzablon>();
-			bool flag = !string.IsNullOrEmpty(wersja);
+			bool czyWersja = !string.IsNullOrEmpty(wersja);
 			string commandText = string.Empty;
-			if (flag)
+			if (czyWersja)
 			{
 				commandText = Query1;
 			}
@@ -31,14 +32,14 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 			}
 			using (SvConnection svConnection = new SvConnection())
 			{
-				Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(commandText, svConnection.ConnPgSql);
-				if (flag)
+				PgSqlCommand pgSqlCommand = new PgSqlCommand(commandText, svConnection.ConnPgSql);
+				if (czyWersja)
 				{
 					pgSqlCommand.Parameters.AddWithValue("wersja", wersja);
 				}
 				try
 				{
-					using (Devart.Data.PostgreSql.PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
+					using (PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
 					{
 						while (pgSqlDataReader.Read())
 						{
@@ -75,8 +76,8 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 			{
 				try
 				{
-					Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(Query3Pg, svConnection.ConnPgSql);
-					using (Devart.Data.PostgreSql.PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
+					PgSqlCommand pgSqlCommand = new PgSqlCommand(Query3Pg, svConnection.ConnPgSql);
+					using (PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
 					{
 						if (pgSqlDataReader.Read())
 						{
@@ -101,7 +102,7 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 		{
 			using (SvConnection svConnection = new SvConnection())
 			{
-				Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(Query4, svConnection.ConnPgSql);
+				PgSqlCommand pgSqlCommand = new PgSqlCommand(Query4, svConnection.ConnPgSql);
 				object obj = pgSqlCommand.ExecuteScalar();
 				// ExecuteScalar gives null only when there is no row; a NULL column comes back as
 				// DBNull and is turned into an empty string below.
@@ -121,7 +122,7 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 		{
 			using (SvConnection svConnection = new SvConnection())
 			{
-				Devart.Data.PostgreSql.PgSqlTransaction pgSqlTransaction = null;
+				PgSqlTransaction pgSqlTransaction = null;
 				try
 				{
 					// This check and the mapping read run before the transaction begins, so they
@@ -136,10 +137,10 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 					// connection.
 					pgSqlTransaction = svConnection.ConnPgSql.BeginTransaction();
 					string commandText = Query6;
-					Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(commandText, svConnection.ConnPgSql);
+					PgSqlCommand pgSqlCommand = new PgSqlCommand(commandText, svConnection.ConnPgSql);
 					pgSqlCommand.ExecuteNonQuery();
 					commandText = Query5Pg;
-					pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(commandText, svConnection.ConnPgSql);
+					pgSqlCommand = new PgSqlCommand(commandText, svConnection.ConnPgSql);
 					pgSqlCommand.Parameters.AddWithValue("wersja", wersja);
 					// The new version id is taken from the scalar result of Query5Pg and then
 					// links every template row to this version.
@@ -171,8 +172,8 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 			{
 				try
 				{
-					Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(Query11, svConnection.ConnPgSql);
-					using (Devart.Data.PostgreSql.PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
+					PgSqlCommand pgSqlCommand = new PgSqlCommand(Query11, svConnection.ConnPgSql);
+					using (PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
 					{
 						ClFilia item = new ClFilia
 						{
@@ -212,7 +213,7 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 		private bool SpawdzWersja(string wersja, SvConnection conn)
 		{
 			string commandText = Query7;
-			Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(commandText, conn.ConnPgSql);
+			PgSqlCommand pgSqlCommand = new PgSqlCommand(commandText, conn.ConnPgSql);
 			pgSqlCommand.Parameters.AddWithValue("wersja", wersja);
 			object obj = pgSqlCommand.ExecuteScalar();
 			return obj == null;
@@ -224,31 +225,25 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 		private void WstawSzablonX(List<ClSzablonAktualizacja> listaSzablon, string[][] szablon, int wersjaId, SvConnection conn)
 		{
 			Dictionary<string, int> dictionary = new Dictionary<string, int>();
-			string[][] array = szablon;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < szablon.Length; i++)
 			{
-				string[] array2 = array[i];
+				string[] wpis = szablon[i];
+				if (string.IsNullOrEmpty(wpis[1]))
 				{
-					if (string.IsNullOrEmpty(array2[1]))
-					{
-						throw new Exception("Brak szablonu: " + array2[0]);
-					}
-					int num = this.InsertSzablon(array2[1], array2[0], conn);
-					dictionary.Add(array2[0], num);
-					List<ClSzablonAktualizacja> list = (from x in listaSzablon
-					where x.NazwaSzablonu == array2[0]
-					select x).ToList<ClSzablonAktualizacja>();
-					if (list == null || list.Count == 0)
-					{
-						throw new Exception("Brak szablonu w słowniku");
-					}
-					// All mapping entries with the same template name get the id of the newly
-					// inserted content row.
-					list.ForEach(delegate(ClSzablonAktualizacja x)
-					{
-                        x.DaneId = num;
-					});
+					throw new Exception("Brak szablonu: " + wpis[0]);
 				}
+				int daneId = this.InsertSzablon(wpis[1], wpis[0], conn);
+				dictionary.Add(wpis[0], daneId);
+				List<ClSzablonAktualizacja> list = (from x in listaSzablon
+				where x.NazwaSzablonu == wpis[0]
+				select x).ToList();
+				if (list == null || list.Count == 0)
+				{
+					throw new Exception("Brak szablonu w słowniku");
+				}
+				// All mapping entries with the same template name get the id of the newly
+				// inserted content row.
+				list.ForEach(x => x.DaneId = daneId);
 			}
 			// Entries whose name was not in szablon keep the dane_id they were read with; -1 here
 			// aborts the update in InsertSzablonSSzabon.
@@ -260,9 +255,9 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 		private List<ClSzablonAktualizacja> ZwrocSlownikSzablonMapaX(SvConnection conn)
 		{
 			string commandText = Query8;
-			Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(commandText, conn.ConnPgSql);
+			PgSqlCommand pgSqlCommand = new PgSqlCommand(commandText, conn.ConnPgSql);
 			List<ClSzablonAktualizacja> list = new List<ClSzablonAktualizacja>();
-			using (Devart.Data.PostgreSql.PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
+			using (PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
 			{
 				while (pgSqlDataReader.Read())
 				{
@@ -270,10 +265,10 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 					string nazwaSzablonu = pgSqlDataReader.GetValue(pgSqlDataReader.GetOrdinal("NAZWA_SZABLONU")).ToString();
 					// A NULL or non-numeric dane_id gives -1; only when parsing succeeds is it the
 					// real value.
-					int num;
-					if (!int.TryParse(pgSqlDataReader.GetValue(pgSqlDataReader.GetOrdinal("dane_id")).ToString(), out num))
-						num = -1;
-					ClSzablonAktualizacja item = new ClSzablonAktualizacja(nazwaSzablonu, szablonId, num);
+					int daneId;
+					if (!int.TryParse(pgSqlDataReader.GetValue(pgSqlDataReader.GetOrdinal("dane_id")).ToString(), out daneId))
+						daneId = -1;
+					ClSzablonAktualizacja item = new ClSzablonAktualizacja(nazwaSzablonu, szablonId, daneId);
 					list.Add(item);
 				}
 			}
@@ -282,7 +277,7 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 		private int InsertSzablon(string dane, string nazwaSzablonu, SvConnection conn)
 		{
 			string commandText = Query9Pg;
-			Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(commandText, conn.ConnPgSql);
+			PgSqlCommand pgSqlCommand = new PgSqlCommand(commandText, conn.ConnPgSql);
 			pgSqlCommand.Parameters.AddWithValue("dane", dane);
 			pgSqlCommand.Parameters.AddWithValue("nazwa_szablonu", nazwaSzablonu);
 			// Query9Pg must return the new row's id as a scalar; it becomes DaneId for the
@@ -295,19 +290,13 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 			// update.
 			if (daneId == -1)
 			{
-				throw new Exception(string.Concat(new object[]
-				{
-					"Brak szablonów dla szablonu: ",
-					szablonId,
-					" wersja ",
-					wersjaId
-				}));
+				throw new Exception("Brak szablonów dla szablonu: " + szablonId + " wersja " + wersjaId);
 			}
 			string commandText = Query10;
-			Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(commandText, conn.ConnPgSql);
-			pgSqlCommand.Parameters.Add(":dane_id", (object)daneId);
-			pgSqlCommand.Parameters.Add(":szablon_id", (object)szablonId);
-			pgSqlCommand.Parameters.Add(":wersja_id", (object)wersjaId);
+			PgSqlCommand pgSqlCommand = new PgSqlCommand(commandText, conn.ConnPgSql);
+			pgSqlCommand.Parameters.Add(":dane_id", daneId);
+			pgSqlCommand.Parameters.Add(":szablon_id", szablonId);
+			pgSqlCommand.Parameters.Add(":wersja_id", wersjaId);
 			pgSqlCommand.ExecuteNonQuery();
 		}
 	}
