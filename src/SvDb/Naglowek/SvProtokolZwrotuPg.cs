@@ -1,5 +1,6 @@
 using System;
 using SelroTro.ClSwDb.Mapowanie;
+using Devart.Data.PostgreSql;
 namespace SelroTro.ClSwDb.SvDb.Naglowek
 {
 	public class SvProtokolZwrotuPg : SvProtokolZwrotuBase
@@ -18,9 +19,9 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 			ClMapDz result = null;
 			try
 			{
-				Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(SvProtokolZwrotuBase.QueryPg, this._conn.ConnPgSql);
+				PgSqlCommand pgSqlCommand = new PgSqlCommand(SvProtokolZwrotuBase.QueryPg, this._conn.ConnPgSql);
 				pgSqlCommand.Parameters.AddWithValue("zwrot_id", zwrotId);
-				using (Devart.Data.PostgreSql.PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
+				using (PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
 				{
 					// Read's result is not checked, so with no matching row the following getters
 					// throw and the method logs and returns null.

@@ -1,5 +1,6 @@
 using System;
 using SelroTro.ClSwDb.Mapowanie;
+using Devart.Data.PostgreSql;
 using SelroTro.ClSwDb.Mapowanie.ObiektyDB;
 namespace SelroTro.ClSwDb.SvDb.Naglowek
 {
@@ -18,11 +19,10 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 			ClMapReklamacje result = null;
 			try
 			{
-				string commandText = string.Empty;
-				commandText = ((czyRynek) ? SvReklamacjeBase.Query2 : SvReklamacjeBase.Query1);
-				Devart.Data.PostgreSql.PgSqlCommand pgSqlCommand = new Devart.Data.PostgreSql.PgSqlCommand(commandText, this._conn.ConnPgSql);
+				string commandText = czyRynek ? SvReklamacjeBase.Query2 : SvReklamacjeBase.Query1;
+				PgSqlCommand pgSqlCommand = new PgSqlCommand(commandText, this._conn.ConnPgSql);
 				pgSqlCommand.Parameters.AddWithValue("id_dok", dokId);
-				using (Devart.Data.PostgreSql.PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
+				using (PgSqlDataReader pgSqlDataReader = pgSqlCommand.ExecuteReader())
 				{
 					// No matching row leaves the result null without logging.
 					if (pgSqlDataReader.HasRows)

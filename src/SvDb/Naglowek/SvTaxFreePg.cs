@@ -1,5 +1,6 @@
 using System;
 using SelroTro.ClSwDb.Mapowanie;
+using Devart.Data.PostgreSql;
 namespace SelroTro.ClSwDb.SvDb.Naglowek
 {
 	/// <summary>
@@ -20,9 +21,9 @@ namespace SelroTro.ClSwDb.SvDb.Naglowek
 			ClMapTaxFree result = null;
 			try
 			{
-				Devart.Data.PostgreSql.PgSqlCommand cmd = new Devart.Data.PostgreSql.PgSqlCommand(SvTaxFreeBase.Query, this._conn.ConnPgSql);
+				PgSqlCommand cmd = new PgSqlCommand(SvTaxFreeBase.Query, this._conn.ConnPgSql);
 				cmd.Parameters.AddWithValue("tf_id", tfId);
-				using (Devart.Data.PostgreSql.PgSqlDataReader pgSqlDataReader = cmd.ExecuteReader())
+				using (PgSqlDataReader pgSqlDataReader = cmd.ExecuteReader())
 				{
 					if (pgSqlDataReader.HasRows)
 					{
