@@ -278,26 +278,18 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
             cenaZr = 0;
             PgSqlDataReader rd = null;
 
-            string q1 = Query3A;
-
-            string q2 = Query3B;
-
-            string q3 = "";
+            string queryPozycje = "";
 
             if (rodzajDok == "A")
-                q3 = q2;
+                queryPozycje = Query3B;
             else
-                q3 = q1;
+                queryPozycje = Query3A;
 
-            string query2 = Query3C;
-
-            string query3 = Query3D;
-
-            PgSqlCommand pobierzPozycje = new PgSqlCommand(q3, _conn.ConnPgSql);
+            PgSqlCommand pobierzPozycje = new PgSqlCommand(queryPozycje, _conn.ConnPgSql);
             pobierzPozycje.Parameters.Add("art_id", artId);
             pobierzPozycje.Parameters.Add("cena", cenaPln);
             pobierzPozycje.Parameters.Add("poz_id", PgSqlType.Int);
-            PgSqlCommand pobierzRodzaj = new PgSqlCommand(query2, _conn.ConnPgSql);
+            PgSqlCommand pobierzRodzaj = new PgSqlCommand(Query3C, _conn.ConnPgSql);
             pobierzRodzaj.Parameters.AddWithValue("dmid", PgSqlType.Int);
             try
             {
@@ -332,14 +324,14 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
                         kontrId1 = int.Parse(rd.GetValue(rd.GetOrdinal("kontr_id")).ToString());
                     rd.Close();
                     if (rodzajDokMag == 'A')
-                        pobierzPozycje.CommandText = q2;
+                        pobierzPozycje.CommandText = Query3B;
                     else
-                        pobierzPozycje.CommandText = q1;
+                        pobierzPozycje.CommandText = Query3A;
                 }
-                PgSqlCommand pobierzPozycje1 = new PgSqlCommand(query3, _conn.ConnPgSql);
-                pobierzPozycje1.Parameters.Add("poz_id", PgSqlType.Int);
-                pobierzPozycje1.Parameters["poz_id"].Value = pozId;
-                rd = pobierzPozycje1.ExecuteReader();
+                PgSqlCommand pobierzCeneSymbol = new PgSqlCommand(Query3D, _conn.ConnPgSql);
+                pobierzCeneSymbol.Parameters.Add("poz_id", PgSqlType.Int);
+                pobierzCeneSymbol.Parameters["poz_id"].Value = pozId;
+                rd = pobierzCeneSymbol.ExecuteReader();
                 // When Query3D finds nothing, the method returns an empty symbol and a price of 0.
                 cenaZr = 0;
                 symbol = "";
