@@ -117,7 +117,7 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
 
                     int id;
                     string pref;
-                    string sx;
+                    string indeks;
                     string nazwa;
                     string znazwa;
                     decimal ilosc;
@@ -149,25 +149,25 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
                     while (dr.Read())
                     {
                         id = dr.GetInt(idIndex);
-                        pref = dr.GetValue(prefIndex).ToString().ToString();
-                        sx = dr.GetValue(indeksIndex).ToString().ToString();
-                        nazwa = dr.GetValue(nazwaIndex).ToString().ToString();
-                        znazwa = dr.GetValue(zmienionaNazwaIndex).ToString().ToString();
+                        pref = dr.GetValue(prefIndex).ToString();
+                        indeks = dr.GetValue(indeksIndex).ToString();
+                        nazwa = dr.GetValue(nazwaIndex).ToString();
+                        znazwa = dr.GetValue(zmienionaNazwaIndex).ToString();
                         ilosc = dr.GetDecimal(iloscIndex);
                         ilosc_w_dostawie = dr.GetDecimal(iloscwdostawieIndex);
                         cena = dr.GetDecimal(cenaIndex);
                         kontr_id = dr.IsDBNull(kontrIdIndex) ? 0 : dr.GetInt(kontrIdIndex);
                         procVat = dr.GetDecimal(vatIndex);
-                        oznVat = dr.GetValue(oznVatIndex).ToString().ToString();
-                        pkwiu = dr.GetValue(pkwiuIndex).ToString().ToString();
-                        jm = dr.GetValue(jmIndex).ToString().ToString();
+                        oznVat = dr.GetValue(oznVatIndex).ToString();
+                        pkwiu = dr.GetValue(pkwiuIndex).ToString();
+                        jm = dr.GetValue(jmIndex).ToString();
                         // Only the first character of rodzaj is used; an empty value throws, and
                         // the whole call then returns null.
-                        rodzajDok = dr.GetValue(rodzajIndex).ToString().ToString()[0];
+                        rodzajDok = dr.GetValue(rodzajIndex).ToString()[0];
                         // A null data_WZ becomes DateTime.MinValue, so the month start below
                         // becomes 0001-01-01.
                         dat = (dr.IsDBNull(dataIndex)) ? DateTime.MinValue : dr.GetDateTime(dataIndex);
-                        niezwracalny = dr.GetValue(niezwracalnyIndex).ToString().ToString();
+                        niezwracalny = dr.GetValue(niezwracalnyIndex).ToString();
                         rabat = (dr.IsDBNull(rabatIndex)) ? 0 : dr.GetDecimal(rabatIndex);
                         cloProd = dr.GetValue(cloIndex).ToString();
                         dodAn = dr.GetValue(dodAnIndex).ToString();
@@ -176,8 +176,8 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
 
                         if (czyQuery1A)
                         {
-                            kodKraju = dr.GetValue(kodKrajuIndex).ToString().ToString();
-                            strefa = dr.GetValue(strefaIndex).ToString().ToString();
+                            kodKraju = dr.GetValue(kodKrajuIndex).ToString();
+                            strefa = dr.GetValue(strefaIndex).ToString();
                             nazwaDe = dr.GetValue(nazwaDeIndex).ToString();
                             jmDe = dr.GetValue(jmDeIndex).ToString();
                         }
@@ -203,7 +203,7 @@ namespace SelroTro.ClSwDb.SvDb.Pozycje
 
                         // The item carries the delivery quantity, while the valuation object above
                         // was built from ILOSC.
-                        pozycje.Add(new ClPozycjaDokumentSp(wart, id, pref, sx, nazwa, znazwa, ilosc_w_dostawie, cena, kontr_id, pkwiu, jm, niezwracalny, rabat, cloProd, dodAn, symbol, strefa, lokalizacja, kodKraju, nazwaDe, jmDe, numerKartonu));
+                        pozycje.Add(new ClPozycjaDokumentSp(wart, id, pref, indeks, nazwa, znazwa, ilosc_w_dostawie, cena, kontr_id, pkwiu, jm, niezwracalny, rabat, cloProd, dodAn, symbol, strefa, lokalizacja, kodKraju, nazwaDe, jmDe, numerKartonu));
                     }
                 }
             }
