@@ -38,7 +38,7 @@ namespace SelroTro.ClSwDb.Szablon
                 return null;
 #endregion
 
-            ClPodsumowanie korektaPated = null;
+            ClPodsumowanie podsumowanieKorekty = null;
             List<string> powodList = null;
 
             List<ClDaneTabela> tabela = new List<ClDaneTabela>();
@@ -60,27 +60,27 @@ namespace SelroTro.ClSwDb.Szablon
                     return null;
 #endregion
 #region WartoscPozycja
-                List<ClPozycjaFk> deklaracja = new List<ClPozycjaFk>();
+                List<ClPozycjaFk> pozycjeFk = new List<ClPozycjaFk>();
 
                 foreach (var pozycjaFkz in pozN)
 	            {
-                    deklaracja.AddRange(pozycjaFkz.Pozycje);
+                    pozycjeFk.AddRange(pozycjaFkz.Pozycje);
 	            }
                 // Every position from every invoice gives three values (WartoscPozycja,
                 // WartoscPozycjaWinnoByc, WartoscPozycjaKorekta), summed into one summary for the
                 // whole document.
-                ClWartoscPozycjaFkzs[] wartoscPhd = deklaracja.Select(x => new ClWartoscPozycjaFkzs(x.PozycjaJest.WartoscPozycja,
+                ClWartoscPozycjaFkzs[] wartosci = pozycjeFk.Select(x => new ClWartoscPozycjaFkzs(x.PozycjaJest.WartoscPozycja,
                         x.WartoscPozycjaWinnoByc, x.WartoscPozycjaKorekta)).ToArray();
 
-                korektaPated = ClFactoryPodsumowanie.DajPodsumowanie(wartoscPhd);
+                podsumowanieKorekty = ClFactoryPodsumowanie.DajPodsumowanie(wartosci);
 #endregion
                 // In this branch only the gross-or-correction total goes to the header; rVat stays
                 // 0.
-                rBrutto = korektaPated.SumaCalkowita.WartoscBruttoLubKorekta;
+                rBrutto = podsumowanieKorekty.SumaCalkowita.WartoscBruttoLubKorekta;
                 tabela.Add(new ClDaneTabela
                 {
                     NazwaTabeli = "Tablica",
-                    DaneUstawienia = ClPozycjaFakturyDoFkz.DajPozycjeFkzS(pozN, korektaPated)
+                    DaneUstawienia = ClPozycjaFakturyDoFkz.DajPozycjeFkzS(pozN, podsumowanieKorekty)
                 });
 
                 // Only the first invoice's DokFaId is queried. pozN is non-empty here because of
@@ -126,11 +126,11 @@ namespace SelroTro.ClSwDb.Szablon
 #region WartoscPozycja
                 // Each invoice is summed on its own, passing the "@D" flag, and those sums are
                 // then combined into one summary.
-                ClPodsumowanie[] wartoscPhd = pozN.Select(y => ClFactoryPodsumowanie.DajPodsumowanie(
+                ClPodsumowanie[] wartosci = pozN.Select(y => ClFactoryPodsumowanie.DajPodsumowanie(
                     y.Pozycje.Select(x => x.WartoscPozycjaKorekta).ToArray(), false, Ustawienia.TypDokumentu == "@D",
                         false)).ToArray();
 
-                korektaPated = ClFactoryPodsumowanie.DajPodsumowanie(wartoscPhd, Ustawienia.TypDokumentu == "@D");
+                podsumowanieKorekty = ClFactoryPodsumowanie.DajPodsumowanie(wartosci, Ustawienia.TypDokumentu == "@D");
 #endregion
                 ClPodsumowanieFkzNbp[] podFkzNbp = pozN.Select(y =>
                     ClFactoryPodsumowanie.DajPodsumowanie(
@@ -149,19 +149,19 @@ namespace SelroTro.ClSwDb.Szablon
 
                     for (int i = 0; i < powodList.Count; i++)
                     {
-                        string str = powodList[i];
+                        string powod = powodList[i];
                         // The match ignores case. "TOWAR" is tested first and "continue" skips the
                         // price test, so a reason matching both gets only the goods suffix. For
                         // example, "Zwrot towaru i cena" becomes "Zwrot towaru i cena / Goods'
                         // return".
-                        if (str.ToUpper().Contains("TOWAR"))
+                        if (powod.ToUpper().Contains("TOWAR"))
                         {
-                            powodList[i] = str + sugerTowar;
+                            powodList[i] = powod + sugerTowar;
                             continue;
                         }
-                        if (str.ToUpper().Contains("CEN"))
+                        if (powod.ToUpper().Contains("CEN"))
                         {
-                            powodList[i] = str + sugerCena;
+                            powodList[i] = powod + sugerCena;
                         }
                     }
 
@@ -185,12 +185,12 @@ namespace SelroTro.ClSwDb.Szablon
                 tabela.Add(new ClDaneTabela
                 {
                     NazwaTabeli = "Tablica",
-                    DaneUstawienia = ClPozycjaFkz.DajPozycjeFkz(pozN, korektaPated, Ustawienia.TypDokumentu, out laczList2),
+                    DaneUstawienia = ClPozycjaFkz.DajPozycjeFkz(pozN, podsumowanieKorekty, Ustawienia.TypDokumentu, out laczList2),
                     Lacz = laczList2.ToArray()
                 });
 
-                rBrutto = korektaPated.SumaCalkowita.WartoscNettoLubJest;
-                rVat = korektaPated.SumaCalkowita.WartoscVatLubWinnoByc;
+                rBrutto = podsumowanieKorekty.SumaCalkowita.WartoscNettoLubJest;
+                rVat = podsumowanieKorekty.SumaCalkowita.WartoscVatLubWinnoByc;
             }
 #region Naglowek
             // pozN.First() cannot fail here because both branches return null on an empty list.
@@ -198,19 +198,19 @@ namespace SelroTro.ClSwDb.Szablon
             ClMapFkz mapN = new ClMapFkz(kDocDef, Ustawienia.OrygKopia, Ustawienia.TypDokumentu,
                 powodList, rVat, rBrutto, pozN.First().DaneFaktura.DataWystawienia);
             // The seller data mapping gets true only for "@N".
-            bool repaskan = Ustawienia.TypDokumentu == "@N";
+            bool czyVatEu = Ustawienia.TypDokumentu == "@N";
             SvOgolneBase ogolne = SvFactory.DajOgolne(Conn);
 
-            ClMapDaneSprzedawcyWew mapSpowiedz = new ClMapDaneSprzedawcyWew(ogolne, repaskan, false);
+            ClMapDaneSprzedawcyWew mapSprzedawca = new ClMapDaneSprzedawcyWew(ogolne, czyVatEu, false);
 #region Lista danych
             // Document header fields come first and seller fields are appended after them.
-            List<ClDaneNaglowek> daneNaglowkek = ClOgolneDb.ToDaneNaglowek(mapN);
-            daneNaglowkek.AddRange(ClOgolneDb.ToDaneNaglowek(mapSpowiedz));
+            List<ClDaneNaglowek> daneNaglowek = ClOgolneDb.ToDaneNaglowek(mapN);
+            daneNaglowek.AddRange(ClOgolneDb.ToDaneNaglowek(mapSprzedawca));
 #endregion
 
             ClDaneUstawieniaSzablon daneUstSzablonu = new ClDaneUstawieniaSzablon
             {
-                DaneNaglowek = daneNaglowkek.ToArray(),
+                DaneNaglowek = daneNaglowek.ToArray(),
                 NazwaDokumentu = Ustawienia.OrygKopia + "_" +
                     ClOgolneDb.ZamienNazwaDokumentu(kDocDef.Numer),
                 DaneTabela = tabela.ToArray()

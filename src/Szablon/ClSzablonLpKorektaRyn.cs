@@ -37,12 +37,12 @@ namespace SelroTro.ClSwDb.Szablon
 
             ClMapS6 mapS6 = new ClMapS6(kDocDef);
             SvOgolneBase ogolne = SvFactory.DajOgolne(Conn);
-            ClMapDaneSprzedawcy mapSpowiedz = new ClMapDaneSprzedawcy(ogolne, Ustawienia.FiliaId,
+            ClMapDaneSprzedawcy mapSprzedawca = new ClMapDaneSprzedawcy(ogolne, Ustawienia.FiliaId,
                 Ustawienia.CzyRynkowa, false, false, false, false, false);
 
 #region Lista danych
-            List<ClDaneNaglowek> daneNaglowkek = ClOgolneDb.ToDaneNaglowek(mapS6);
-            daneNaglowkek.AddRange(ClOgolneDb.ToDaneNaglowek(mapSpowiedz));
+            List<ClDaneNaglowek> daneNaglowek = ClOgolneDb.ToDaneNaglowek(mapS6);
+            daneNaglowek.AddRange(ClOgolneDb.ToDaneNaglowek(mapSprzedawca));
 #endregion
 
 #region Pozycje
@@ -60,7 +60,7 @@ namespace SelroTro.ClSwDb.Szablon
 
             ClDaneUstawieniaSzablon daneUstSzablonu = new ClDaneUstawieniaSzablon
             {
-                DaneNaglowek = daneNaglowkek.ToArray(),
+                DaneNaglowek = daneNaglowek.ToArray(),
                 NazwaDokumentu = ClOgolneDb.ZamienNazwaDokumentu(kDocDef.Numer),
                 DaneTabela = new ClDaneTabela[]
                 {

@@ -42,12 +42,12 @@ namespace SelroTro.ClSwDb.Szablon
 
             // Unlike the S5/S6 templates, CzyDaneFiliiWNaglowku is passed through and the sixth
             // flag is true.
-            ClMapDaneSprzedawcy mapSpowiedz = new ClMapDaneSprzedawcy(ogolne, Ustawienia.FiliaId,
+            ClMapDaneSprzedawcy mapSprzedawca = new ClMapDaneSprzedawcy(ogolne, Ustawienia.FiliaId,
                 Ustawienia.CzyRynkowa, Ustawienia.CzyDaneFiliiWNaglowku, false, false, true, false);
 
 #region Lista danych
-            List<ClDaneNaglowek> daneNaglowkek = ClOgolneDb.ToDaneNaglowek(mapMm);
-            daneNaglowkek.AddRange(ClOgolneDb.ToDaneNaglowek(mapSpowiedz));
+            List<ClDaneNaglowek> daneNaglowek = ClOgolneDb.ToDaneNaglowek(mapMm);
+            daneNaglowek.AddRange(ClOgolneDb.ToDaneNaglowek(mapSprzedawca));
 #endregion
 
 #region Pozycje
@@ -64,7 +64,7 @@ namespace SelroTro.ClSwDb.Szablon
 
             ClDaneUstawieniaSzablon daneUstSzablonu = new ClDaneUstawieniaSzablon
             {
-                DaneNaglowek = daneNaglowkek.ToArray(),
+                DaneNaglowek = daneNaglowek.ToArray(),
                 NazwaDokumentu = ClOgolneDb.ZamienNazwaDokumentu(kDocDef.Numer),
                 DaneTabela = new ClDaneTabela[]
                 {

@@ -20,7 +20,7 @@ namespace SelroTro.ClSwDb.Szablon
         public ClDaneUstawieniaSzablon DajSzablon()
         {
             var dB = SvFactory.DajKasa(Conn);
-            ClMapU map = (ClMapU)dB.ZwrocDaneU(Ustawienia.DokId);
+            ClMapU map = dB.ZwrocDaneU(Ustawienia.DokId);
             if (map is null)
                 return null;
             var dbPoz = SvFactory.DajPozycjaKasa(Conn);

@@ -20,18 +20,18 @@ namespace SelroTro.ClSwDb.Szablon
         {
             var dB = SvFactory.DajKasa(Conn);
             // The flag is true only for type "U1". Any other type code reads the other variant.
-            ClMapU1U2 map = (ClMapU1U2)dB.ZwrocDaneU1_U2(Ustawienia.DokId, (Ustawienia.TypDokumentu == "U1"));
+            ClMapU1U2 map = dB.ZwrocDaneU1_U2(Ustawienia.DokId, (Ustawienia.TypDokumentu == "U1"));
             if (map is null)
                 return null;
-            ClMapDaneSprzedawcy map2 = null;
+            ClMapDaneSprzedawcy mapSprzedawca = null;
             var db = SvFactory.DajOgolne(Conn);
             // The seller flags are fixed here and ignore Ustawienia.CzyRynkowa and
             // CzyDaneFiliiWNaglowku.
-            map2 = new ClMapDaneSprzedawcy(db, Ustawienia.FiliaId, true, false, false, false, true, false);
+            mapSprzedawca = new ClMapDaneSprzedawcy(db, Ustawienia.FiliaId, true, false, false, false, true, false);
 
             var listaNaglowka = ClOgolneDb.ToDaneNaglowek(map);
             // Seller fields come after the transfer fields in the header list.
-            listaNaglowka.AddRange(ClOgolneDb.ToDaneNaglowek(map2));
+            listaNaglowka.AddRange(ClOgolneDb.ToDaneNaglowek(mapSprzedawca));
 
             var zwrot = new ClDaneUstawieniaSzablon
             {

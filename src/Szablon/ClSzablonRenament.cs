@@ -31,8 +31,7 @@ namespace SelroTro.ClSwDb.Szablon
             if (Ustawienia.TypDokumentu == "N")
             {
                 var dB = SvFactory.DajDokumentSp(Conn);
-                // DokId is cast to int here, unlike the other calls that read this document.
-                mapNaglowek = dB.ZwrocDaneDokSpNaglowek((int)Ustawienia.DokId, Ustawienia.TypDokumentu[0], false, false, false,
+                mapNaglowek = dB.ZwrocDaneDokSpNaglowek(Ustawienia.DokId, Ustawienia.TypDokumentu[0], false, false, false,
                     false);
                 if (mapNaglowek is null)
                     return null;
@@ -83,11 +82,11 @@ namespace SelroTro.ClSwDb.Szablon
             var nagMap = new ClMapPlusR(mapNaglowek, Ustawienia.TypDokumentu);
 
             var dbOgolne = SvFactory.DajOgolne(Conn);
-            var map2 = new ClMapDaneSprzedawcy(dbOgolne, Ustawienia.FiliaId, Ustawienia.CzyRynkowa,
+            var mapSprzedawca = new ClMapDaneSprzedawcy(dbOgolne, Ustawienia.FiliaId, Ustawienia.CzyRynkowa,
                 Ustawienia.CzyDaneFiliiWNaglowku, false, false, true, false);
 
             var listaNaglowka = ClOgolneDb.ToDaneNaglowek(nagMap);
-            listaNaglowka.AddRange(ClOgolneDb.ToDaneNaglowek(map2));
+            listaNaglowka.AddRange(ClOgolneDb.ToDaneNaglowek(mapSprzedawca));
 
             var zwrot = new ClDaneUstawieniaSzablon
             {

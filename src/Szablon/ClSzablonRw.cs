@@ -25,7 +25,7 @@ namespace SelroTro.ClSwDb.Szablon
             var dB = SvFactory.DajDokumentSp(Conn);
             // The cast lets null through to the check below. A non-null object of another type
             // throws InvalidCastException.
-            ClDaneDokumentSp map = (ClDaneDokumentSp)dB.ZwrocDaneDokSpNaglowek(Ustawienia.DokId, Ustawienia.TypDokumentu[0], false,
+            ClDaneDokumentSp map = dB.ZwrocDaneDokSpNaglowek(Ustawienia.DokId, Ustawienia.TypDokumentu[0], false,
                 false, false, false);
             if (map is null)
                 return null;
@@ -39,13 +39,13 @@ namespace SelroTro.ClSwDb.Szablon
             // summary feeds the rows, so header and table totals agree.
             var podsumowanie = ClFactoryPodsumowanie.DajPodsumowanie(listaPozycji.Select(x=>x.WartoscPozycja).ToArray(), false, false, false);
 
-            var map1 = new ClMapRw(map, podsumowanie);
+            var mapNaglowek = new ClMapRw(map, podsumowanie);
             var dbOgolne = SvFactory.DajOgolne(Conn);
-            var map2 = new ClMapDaneSprzedawcy(dbOgolne, Ustawienia.FiliaId, Ustawienia.CzyRynkowa,
+            var mapSprzedawca = new ClMapDaneSprzedawcy(dbOgolne, Ustawienia.FiliaId, Ustawienia.CzyRynkowa,
                 Ustawienia.CzyDaneFiliiWNaglowku, false, false, true, false);
 
-            var listaNaglowka = ClOgolneDb.ToDaneNaglowek(map1);
-            listaNaglowka.AddRange(ClOgolneDb.ToDaneNaglowek(map2));
+            var listaNaglowka = ClOgolneDb.ToDaneNaglowek(mapNaglowek);
+            listaNaglowka.AddRange(ClOgolneDb.ToDaneNaglowek(mapSprzedawca));
 
             ClDaneTabela[] daneTabelaZwrot = null;
             // For "RS" DaneTabela stays null, and only the header and seller fields are printed.

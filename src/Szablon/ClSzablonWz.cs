@@ -25,7 +25,7 @@ namespace SelroTro.ClSwDb.Szablon
 
             var dB = SvFactory.DajDokumentMag(Conn);
             ClDaneDokumentMag map =
-                (ClDaneDokumentMag)dB.ZwrocDaneDokMagNaglowek(Ustawienia.DokId, Ustawienia.TypDokumentu[0],
+                dB.ZwrocDaneDokMagNaglowek(Ustawienia.DokId, Ustawienia.TypDokumentu[0],
                     Ustawienia.CzyRynkowa);
             // A null header passes the cast above and ends here with null.
             if (map is null)
@@ -47,24 +47,24 @@ namespace SelroTro.ClSwDb.Szablon
                 return null;
             var podsumowanie = ClFactoryPodsumowanie.DajPodsumowanie(listaPozycji.Select(x=>x.WartoscPozycjaWaluta.WartoscPozycja).ToArray(), czyPrzelicz, false, false);
 
-            var map1 = new ClMapWz(map, Ustawienia.OrygKopia, Ustawienia.TypDokumentu, Ustawienia.CzyLogoWz, Ustawienia.CzyTrasa,
+            var mapNaglowek = new ClMapWz(map, Ustawienia.OrygKopia, Ustawienia.TypDokumentu, Ustawienia.CzyLogoWz, Ustawienia.CzyTrasa,
                 Ustawienia.CzyDrukujGodzinaWz, Ustawienia.CzyAdresDostawyNaWz, Ustawienia.CzyWystawil,
                 Ustawienia.CzyOdbiorOsobistyWz);
             // Falls back to 0 when the summary or its total is null.
-            map1.AktualizujSuma(podsumowanie?.SumaCalkowita?.WartoscBruttoLubKorekta ?? 0, map.SymbolWaluta,
+            mapNaglowek.AktualizujSuma(podsumowanie?.SumaCalkowita?.WartoscBruttoLubKorekta ?? 0, map.SymbolWaluta,
                 Ustawienia.TypDokumentu);
             
             var dbOgolne = SvFactory.DajOgolne(Conn);
-            var map2 = new ClMapDaneSprzedawcy(dbOgolne, Ustawienia.FiliaId, Ustawienia.CzyRynkowa,
+            var mapSprzedawca = new ClMapDaneSprzedawcy(dbOgolne, Ustawienia.FiliaId, Ustawienia.CzyRynkowa,
                 Ustawienia.CzyDaneFiliiWNaglowku, false, false, true, false);
 
-            var listaNaglowka = ClOgolneDb.ToDaneNaglowek(map1);
-            listaNaglowka.AddRange(ClOgolneDb.ToDaneNaglowek(map2));
+            var listaNaglowka = ClOgolneDb.ToDaneNaglowek(mapNaglowek);
+            listaNaglowka.AddRange(ClOgolneDb.ToDaneNaglowek(mapSprzedawca));
 
             // Annotations go last in the header list, after the seller fields. They reuse the same
             // general-data accessor.
-            var map3 = new ClMapAdnotacje(dbOgolne, Ustawienia.DokId, true, map.SymbolWaluta, Ustawienia.CzyRynkowa, Ustawienia.DodatkowyTekstWz, false);
-            listaNaglowka.AddRange(ClOgolneDb.ToDaneNaglowek(map3));
+            var mapAdnotacje = new ClMapAdnotacje(dbOgolne, Ustawienia.DokId, true, map.SymbolWaluta, Ustawienia.CzyRynkowa, Ustawienia.DodatkowyTekstWz, false);
+            listaNaglowka.AddRange(ClOgolneDb.ToDaneNaglowek(mapAdnotacje));
 
             var zwrot = new ClDaneUstawieniaSzablon
             {
