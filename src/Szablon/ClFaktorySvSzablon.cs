@@ -72,13 +72,13 @@ namespace SelroTro.ClSwDb.Szablon
                 case "Z": interfejs = new ClSzablonZd(ustawienia, conn); break;                                      // 11 - Zlecenie dostawy
                 case "R": interfejs = new ClSzablonRw(ustawienia, conn); break;                                      // 12 - Zlecenie wydania
                 case "RS": interfejs = new ClSzablonRw(ustawienia, conn); break;
-                case "Y": interfejs = new ClSzablonRenament(ustawienia, conn); break;                                // 13 - Renament
-                case "N": interfejs = new ClSzablonRenament(ustawienia, conn); break;
+                case "Y": interfejs = new ClSzablonRemanent(ustawienia, conn); break;                                // 13 - Remanent
+                case "N": interfejs = new ClSzablonRemanent(ustawienia, conn); break;
                 case "Q": interfejs = new ClSzablonKasa(ustawienia, conn); break;                                    // 14 - Wpłaty/wypłaty
                 case "H": interfejs = new ClSzablonKasa(ustawienia, conn); break;
                 case "S5": interfejs = new ClSzablonLpRyn(ustawienia, conn); break;                                  // 15 - LP
                 case "S6": interfejs = new ClSzablonLpKorektaRyn(ustawienia, conn); break;                           // 16 - Anulowanie LP
-                case "DZ": interfejs = new ClSzablonProtokulZwrotu(ustawienia, conn); break;                         // 17 - Protokol zwrotu materialu
+                case "DZ": interfejs = new ClSzablonProtokolZwrotu(ustawienia, conn); break;                         // 17 - Protokol zwrotu materialu
                 case "FR": interfejs = new ClSzablonFakturaWalutowaRyn(ustawienia, conn); break;                     // 18 - Faktura walutowa
                 // All five @-prefixed codes share the collective correction builder.
                 case "@S": interfejs = new ClSzablonKorektaZbiorcza(ustawienia, conn); break;                        // 19 - Korekta zbiorcza

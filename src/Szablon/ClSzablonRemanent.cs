@@ -14,9 +14,9 @@ namespace SelroTro.ClSwDb.Szablon
     /// Only type "N" is read as a sales document. Every other type code is read as a warehouse
     /// document. Both paths produce one "Tablica" table and the same header mapping.
     /// </summary>
-    internal class ClSzablonRenament : SvSzabonBaza, ISvSzablon
+    internal class ClSzablonRemanent : SvSzabonBaza, ISvSzablon
     {
-        public ClSzablonRenament(ClUstawieniaSzablon ustawienia, SvConnection conn) : base(ustawienia, conn)
+        public ClSzablonRemanent(ClUstawieniaSzablon ustawienia, SvConnection conn) : base(ustawienia, conn)
         {
         }
 

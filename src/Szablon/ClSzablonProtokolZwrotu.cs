@@ -6,9 +6,9 @@ namespace SelroTro.ClSwDb.Szablon
     /// Builds the print data for a goods-return protocol. It returns null when either the header or
     /// the positions are missing.
     /// </summary>
-    internal class ClSzablonProtokulZwrotu : SvSzabonBaza , ISvSzablon
+    internal class ClSzablonProtokolZwrotu : SvSzabonBaza , ISvSzablon
     {
-        public ClSzablonProtokulZwrotu( SelroTro.ClDataContract.ClUstawieniaSzablon ustawienia ,
+        public ClSzablonProtokolZwrotu( SelroTro.ClDataContract.ClUstawieniaSzablon ustawienia ,
                                               SelroTro.ClSwDb.SvDb.SvConnection conn )
             : base( ustawienia , conn )
         {
